@@ -1,0 +1,75 @@
+using UnityEngine;
+
+public class UITweenRotation : MonoBehaviour
+{
+	public enum EffectType
+	{
+		Continous,
+		DelayedContinous
+	}
+
+	public bool	yAxis;
+	public bool	xAxis = true;
+
+	public float	speed	= 5;
+	public float	delay;
+
+	public float	maxPos	= 4;
+	public float	minPos = -4;
+
+	private bool	isPlaying		= false;
+
+	private float 	ttt;
+	private float 	startTime;
+	private float originalLocalEulerAngle;
+	private float 	deltaScale;
+
+	public	EffectType	effectType;
+
+	private Vector2	startPosition;
+
+	void Update()
+	{
+		// Start playing again if delay is DelayedContinous
+		if (effectType == EffectType.DelayedContinous && Time.time > startTime)
+		{
+			isPlaying = !isPlaying;
+			startTime = Time.time + delay;
+		}
+
+		if (isPlaying)
+		{
+			deltaScale = Mathf.Abs (maxPos - minPos);
+			ttt 				+= Time.deltaTime * speed;
+			float pingPong		= Mathf.PingPong (ttt, deltaScale);
+			float pingPongScale = minPos + pingPong;
+
+			transform.localEulerAngles  = new Vector3(transform.localEulerAngles.x,
+			                                          originalLocalEulerAngle + pingPongScale,
+			                                          transform.localEulerAngles.z); 
+		}
+		else
+		{
+			transform.localScale	= Vector3.one;
+			ttt						= 0;
+		}
+	}
+
+	void Start()
+	{
+		originalLocalEulerAngle	= transform.localEulerAngles.y;
+		deltaScale 				= Mathf.Abs (maxPos - minPos);
+
+		// Continous
+		if ((int)effectType == 0)
+			isPlaying		= true;
+
+		// Delayed Start
+		else
+		{
+			isPlaying		= false;
+			startTime		= Time.time + Random.Range(1, 4);
+		}
+		startPosition			= transform.localPosition;
+	}
+}
