@@ -78,6 +78,7 @@ public class GameManager : MonoBehaviour
 		ScreenHandler.instance.gameplayScreen.SetActive(false);
 		ScreenHandler.instance.EnableGameoverSceen();
 		int score = ScoreVelrinorManager.instance.score;
+		Game.RecordLaneRun(score);
 		AudioManager.instance.PlayGameOverTimeUp();
 		int dataIndex = 0;
 
@@ -112,11 +113,11 @@ public class GameManager : MonoBehaviour
 			{
 				showAds = true;
 			}
-			if (InterstitialAdDemo.AdCachedStatus())
+			if (showAds && InterstitialAdDemo.AdCachedStatus())
 			{
 				InterstitialAdDemo.showAdClicked();
 			}
-			else
+			else if (showAds)
 			{
 				InterstitialAdDemo.cacheAd();
 				// chartboost advertisements

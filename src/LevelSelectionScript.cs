@@ -23,12 +23,13 @@ public class LevelSelectionScript : MonoBehaviour {
 		// Hides the main menu when this screen wakes, so ScreenHandler must already be set by
 		// then.
 		ScreenHandler.instance.mainMenuScreen.gameObject.SetActive (false);
+		target = areaBoardHolder.localPosition;
 	}
 
 
 
 	void Update () {
-
+		areaBoardHolder.localPosition = Vector3.MoveTowards (areaBoardHolder.localPosition, target, 3400f * Time.deltaTime);
 	}
 
 	public void BtnSettingScreen () {

@@ -149,6 +149,9 @@ public class PlayerMoveX : MonoBehaviour {
 			{
 				transform.position = new Vector3(transform.position.x+(speed+dashOnSpeed)*Time.fixedDeltaTime,transform.position.y,transform.position.z);
 			}
+			// A shielded hit uses up one shield; the dash ends once the player passes dashStopCounter.
+			if(destroyShield){destroyShield=false;shieldOn--;if(shieldOn==0&&shieldRend!=null){shieldRend.SetActive(false);}}
+			if(dashOn&&transform.position.x>dashStopCounter){dashOn=false;if(dashRend!=null){dashRend.SetActive(false);}}
 		}
 	}
 	void Jump(){

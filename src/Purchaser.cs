@@ -219,7 +219,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
         }
         else if (item6.Equals(productName))
         {
-            Game.car1 = true;
+            Game.car2 = true;
             Game.SaveGameSettings();
             Game.checkAndUnlockAcheivements(true);
         }

@@ -9,6 +9,7 @@ public class ScreenHandler : MonoBehaviour {
 	public static ScreenHandler instance;
 	public MenuScreenScript mainMenuScreen;
 	public CharacterSelectScreen characterScreen;
+	public LevelSelectionScript levelSelectionScreen;
 	public GameObject loadingScreen;
 	public GameObject gameplayScreen;
 	public PauseScreen pauseScreen;
@@ -102,6 +103,7 @@ public class ScreenHandler : MonoBehaviour {
 
 	internal void EnableLevelSelectionScreen () {
 		Game.lastScreen = Game.currentScreen;
+		levelSelectionScreen.gameObject.SetActive (true);
 	}
 
 	internal void EnableCharacterScreen () {

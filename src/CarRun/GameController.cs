@@ -808,7 +808,7 @@ namespace CarRun
 				{
 					// if you are out in the side acceleration should not exceed max speed/ 3.5
 					speed 				= UtilInst.accelerate(speed, (maxSpeed/10), dt);
-					speed 				= UtilInst.limit(accel, 0, maxSpeed/3.5f);
+					speed 				= UtilInst.limit(speed, 0, maxSpeed/3.5f);
 				}
 			}
 			else if (keySlower)
@@ -3741,8 +3741,8 @@ namespace CarRun
 				
 				// The high-score banner is placed at high score × SEGMENTSPERMILE segments, if the
 				// high score is over half a mile.
-				if (Game.highScore>0.5) {
-					int newHighScore				= (int)(Game.highScore*Common.SEGMENTSPERMILE);
+				if (Game.bestScore>0.5) {
+					int newHighScore				= (int)(Game.bestScore*Common.SEGMENTSPERMILE);
 					BannerSprites addBannerSprite	= addBanner(newHighScore);
 					addBannerSprite.loop			= newHighScore/segmentCount;
 					newHighScore					= newHighScore % segmentCount;

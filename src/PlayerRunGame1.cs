@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks a runner for cameraFollowFendavan; positiveZ tells which way it runs.
+/// </summary>
+public class PlayerRunGame1 : MonoBehaviour {
+	public bool positiveZ;
+}

@@ -1,0 +1,443 @@
+// Stand-in for the Unity engine (UnityEngine.Input, KeyCode, Touch, TouchPhase): input state the host sets between frames, with edges worked out at each frame's start. Not the real engine.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum TouchPhase
+	{
+		Began = 0,
+		Moved = 1,
+		Stationary = 2,
+		Ended = 3,
+		Canceled = 4
+	}
+
+	public enum TouchType
+	{
+		Direct = 0,
+		Indirect = 1,
+		Stylus = 2
+	}
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 rawPosition { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public float deltaTime { get; set; }
+		public int tapCount { get; set; }
+		public TouchPhase phase { get; set; }
+		public float pressure { get; set; }
+		public float maximumPossiblePressure { get; set; }
+		public TouchType type { get; set; }
+		public float radius { get; set; }
+	}
+
+	public enum DeviceOrientation
+	{
+		Unknown = 0,
+		Portrait = 1,
+		PortraitUpsideDown = 2,
+		LandscapeLeft = 3,
+		LandscapeRight = 4,
+		FaceUp = 5,
+		FaceDown = 6
+	}
+
+	public static class Input
+	{
+		// what the host set
+		static bool s_HostPressed;
+		static Vector2 s_HostPointer;
+		static readonly HashSet<KeyCode> s_HostKeys = new HashSet<KeyCode>();
+		static Vector3 s_Acceleration = new Vector3(0f, 0f, -1f);
+
+		// this frame's state
+		static bool s_Pressed, s_PrevPressed;
+		static Vector2 s_Pointer, s_PrevPointer;
+		static HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
+		static HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
+		static HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
+		static string s_InputString = "";
+
+		public static bool multiTouchEnabled { get; set; } = true;
+		public static bool simulateMouseWithTouches { get; set; } = true;
+		public static bool compensateSensors { get; set; } = true;
+		public static bool touchSupported { get { return true; } }
+		public static bool mousePresent { get { return true; } }
+		public static bool touchPressureSupported { get { return false; } }
+		public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.LandscapeLeft; } }
+		public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
+		public static string compositionString { get { return ""; } }
+		public static IMECompositionMode imeCompositionMode { get; set; }
+
+		// ---- host API ----
+		// Mouse button 0 and touch 0.
+		public static void SetPointer(bool pressed, Vector2 screenPos)
+		{
+			s_HostPressed = pressed;
+			s_HostPointer = screenPos;
+		}
+
+		public static void SetKey(KeyCode key, bool held)
+		{
+			if (held) s_HostKeys.Add(key);
+			else s_HostKeys.Remove(key);
+		}
+
+		public static void SetAcceleration(Vector3 a)
+		{
+			s_Acceleration = a;
+		}
+
+		internal static void BeginFrame()
+		{
+			s_PrevPressed = s_Pressed;
+			s_PrevPointer = s_Pointer;
+			s_Pressed = s_HostPressed;
+			s_Pointer = s_HostPointer;
+			HashSet<KeyCode> held = new HashSet<KeyCode>(s_HostKeys);
+			s_Down = new HashSet<KeyCode>();
+			s_Up = new HashSet<KeyCode>();
+			foreach (KeyCode k in held) if (!s_Held.Contains(k)) s_Down.Add(k);
+			foreach (KeyCode k in s_Held) if (!held.Contains(k)) s_Up.Add(k);
+			s_Held = held;
+			string typed = "";
+			foreach (KeyCode k in s_Down)
+			{
+				if (k >= KeyCode.A && k <= KeyCode.Z) typed += (char)k;
+				else if (k >= KeyCode.Alpha0 && k <= KeyCode.Alpha9) typed += (char)k;
+				else if (k == KeyCode.Space) typed += " ";
+				else if (k == KeyCode.Backspace) typed += "\b";
+				else if (k == KeyCode.Return || k == KeyCode.KeypadEnter) typed += "\n";
+			}
+			s_InputString = typed;
+		}
+
+		internal static void ResetState()
+		{
+			s_HostPressed = false;
+			s_HostPointer = Vector2.zero;
+			s_HostKeys.Clear();
+			s_Acceleration = new Vector3(0f, 0f, -1f);
+			s_Pressed = s_PrevPressed = false;
+			s_Pointer = s_PrevPointer = Vector2.zero;
+			s_Held = new HashSet<KeyCode>();
+			s_Down = new HashSet<KeyCode>();
+			s_Up = new HashSet<KeyCode>();
+			s_InputString = "";
+		}
+
+		// ---- Unity API ----
+		public static Vector3 mousePosition { get { return new Vector3(s_Pointer.x, s_Pointer.y, 0f); } }
+		public static Vector3 acceleration { get { return s_Acceleration; } }
+		public static int accelerationEventCount { get { return 1; } }
+		public static string inputString { get { return s_InputString; } }
+
+		public static int touchCount { get { return s_Pressed || s_PrevPressed ? 1 : 0; } }
+
+		public static Touch[] touches
+		{
+			get { return touchCount == 0 ? new Touch[0] : new Touch[] { MakeTouch() }; }
+		}
+
+		public static Touch GetTouch(int index)
+		{
+			if (index < 0 || index >= touchCount) throw new ArgumentException("Index out of bounds.");
+			return MakeTouch();
+		}
+
+		static Touch MakeTouch()
+		{
+			Touch t = new Touch();
+			t.fingerId = 0;
+			t.position = s_Pointer;
+			t.rawPosition = s_Pointer;
+			t.deltaPosition = s_Pressed && s_PrevPressed ? s_Pointer - s_PrevPointer : Vector2.zero;
+			t.deltaTime = Time.unscaledDeltaTime;
+			t.tapCount = 1;
+			t.pressure = 1f;
+			t.maximumPossiblePressure = 1f;
+			if (s_Pressed && !s_PrevPressed) t.phase = TouchPhase.Began;
+			else if (!s_Pressed) t.phase = TouchPhase.Ended;
+			else if (s_Pointer != s_PrevPointer) t.phase = TouchPhase.Moved;
+			else t.phase = TouchPhase.Stationary;
+			return t;
+		}
+
+		public static bool GetMouseButton(int button) { return button == 0 && s_Pressed; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && s_Pressed && !s_PrevPressed; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && !s_Pressed && s_PrevPressed; }
+
+		public static bool GetKey(KeyCode key)
+		{
+			if (key == KeyCode.Mouse0) return GetMouseButton(0);
+			return s_Held.Contains(key);
+		}
+
+		public static bool GetKeyDown(KeyCode key)
+		{
+			if (key == KeyCode.Mouse0) return GetMouseButtonDown(0);
+			return s_Down.Contains(key);
+		}
+
+		public static bool GetKeyUp(KeyCode key)
+		{
+			if (key == KeyCode.Mouse0) return GetMouseButtonUp(0);
+			return s_Up.Contains(key);
+		}
+
+		public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }
+		public static bool GetKeyDown(string name) { return GetKeyDown(KeyFromName(name)); }
+		public static bool GetKeyUp(string name) { return GetKeyUp(KeyFromName(name)); }
+
+		static KeyCode KeyFromName(string name)
+		{
+			string n = name.Trim().ToLowerInvariant();
+			switch (n)
+			{
+				case "up": return KeyCode.UpArrow;
+				case "down": return KeyCode.DownArrow;
+				case "left": return KeyCode.LeftArrow;
+				case "right": return KeyCode.RightArrow;
+				case "enter": return KeyCode.KeypadEnter;
+				case "left shift": return KeyCode.LeftShift;
+				case "right shift": return KeyCode.RightShift;
+				case "left ctrl": return KeyCode.LeftControl;
+				case "right ctrl": return KeyCode.RightControl;
+				case "left alt": return KeyCode.LeftAlt;
+				case "right alt": return KeyCode.RightAlt;
+				case "mouse 0": return KeyCode.Mouse0;
+			}
+			if (n.Length == 1 && n[0] >= '0' && n[0] <= '9') return KeyCode.Alpha0 + (n[0] - '0');
+			KeyCode k;
+			if (Enum.TryParse(n.Replace(" ", ""), true, out k)) return k;
+			throw new ArgumentException("Input Key named: " + name + " is unknown");
+		}
+
+		public static bool anyKey { get { return s_Held.Count > 0 || s_Pressed; } }
+		public static bool anyKeyDown { get { return s_Down.Count > 0 || GetMouseButtonDown(0); } }
+
+		// ---- virtual axes and buttons (the default Input Manager set) ----
+		public static float GetAxis(string axisName) { return GetAxisRaw(axisName); }
+
+		public static float GetAxisRaw(string axisName)
+		{
+			switch (axisName)
+			{
+				case "Horizontal":
+					return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1f : 0f) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1f : 0f);
+				case "Vertical":
+					return (GetKey(KeyCode.UpArrow) || GetKey(KeyCode.W) ? 1f : 0f) - (GetKey(KeyCode.DownArrow) || GetKey(KeyCode.S) ? 1f : 0f);
+				case "Mouse X":
+					return s_Pressed && s_PrevPressed ? (s_Pointer.x - s_PrevPointer.x) * 0.1f : 0f;
+				case "Mouse Y":
+					return s_Pressed && s_PrevPressed ? (s_Pointer.y - s_PrevPointer.y) * 0.1f : 0f;
+				case "Mouse ScrollWheel":
+					return 0f;
+			}
+			throw new ArgumentException("Input Axis " + axisName + " is not setup.\n To change the input settings use: Edit -> Settings -> Input");
+		}
+
+		static KeyCode[] ButtonKeys(string buttonName)
+		{
+			switch (buttonName)
+			{
+				case "Fire1": return new[] { KeyCode.Mouse0, KeyCode.LeftControl };
+				case "Fire2": return new[] { KeyCode.Mouse1, KeyCode.LeftAlt };
+				case "Fire3": return new[] { KeyCode.Mouse2, KeyCode.LeftShift };
+				case "Jump": return new[] { KeyCode.Space };
+				case "Submit": return new[] { KeyCode.Return, KeyCode.KeypadEnter, KeyCode.Space };
+				case "Cancel": return new[] { KeyCode.Escape };
+				case "Horizontal": return new[] { KeyCode.LeftArrow, KeyCode.RightArrow, KeyCode.A, KeyCode.D };
+				case "Vertical": return new[] { KeyCode.UpArrow, KeyCode.DownArrow, KeyCode.W, KeyCode.S };
+			}
+			throw new ArgumentException("Input Button " + buttonName + " is not setup.\n To change the input settings use: Edit -> Settings -> Input");
+		}
+
+		public static bool GetButton(string buttonName)
+		{
+			foreach (KeyCode k in ButtonKeys(buttonName)) if (GetKey(k)) return true;
+			return false;
+		}
+
+		public static bool GetButtonDown(string buttonName)
+		{
+			foreach (KeyCode k in ButtonKeys(buttonName)) if (GetKeyDown(k)) return true;
+			return false;
+		}
+
+		public static bool GetButtonUp(string buttonName)
+		{
+			foreach (KeyCode k in ButtonKeys(buttonName)) if (GetKeyUp(k)) return true;
+			return false;
+		}
+
+		public static void ResetInputAxes() { }
+	}
+
+	public enum IMECompositionMode
+	{
+		Auto = 0,
+		On = 1,
+		Off = 2
+	}
+
+	public enum KeyCode
+	{
+		None = 0,
+		Backspace = 8,
+		Tab = 9,
+		Clear = 12,
+		Return = 13,
+		Pause = 19,
+		Escape = 27,
+		Space = 32,
+		Exclaim = 33,
+		DoubleQuote = 34,
+		Hash = 35,
+		Dollar = 36,
+		Percent = 37,
+		Ampersand = 38,
+		Quote = 39,
+		LeftParen = 40,
+		RightParen = 41,
+		Asterisk = 42,
+		Plus = 43,
+		Comma = 44,
+		Minus = 45,
+		Period = 46,
+		Slash = 47,
+		Alpha0 = 48,
+		Alpha1 = 49,
+		Alpha2 = 50,
+		Alpha3 = 51,
+		Alpha4 = 52,
+		Alpha5 = 53,
+		Alpha6 = 54,
+		Alpha7 = 55,
+		Alpha8 = 56,
+		Alpha9 = 57,
+		Colon = 58,
+		Semicolon = 59,
+		Less = 60,
+		Equals = 61,
+		Greater = 62,
+		Question = 63,
+		At = 64,
+		LeftBracket = 91,
+		Backslash = 92,
+		RightBracket = 93,
+		Caret = 94,
+		Underscore = 95,
+		BackQuote = 96,
+		A = 97,
+		B = 98,
+		C = 99,
+		D = 100,
+		E = 101,
+		F = 102,
+		G = 103,
+		H = 104,
+		I = 105,
+		J = 106,
+		K = 107,
+		L = 108,
+		M = 109,
+		N = 110,
+		O = 111,
+		P = 112,
+		Q = 113,
+		R = 114,
+		S = 115,
+		T = 116,
+		U = 117,
+		V = 118,
+		W = 119,
+		X = 120,
+		Y = 121,
+		Z = 122,
+		Delete = 127,
+		Keypad0 = 256,
+		Keypad1 = 257,
+		Keypad2 = 258,
+		Keypad3 = 259,
+		Keypad4 = 260,
+		Keypad5 = 261,
+		Keypad6 = 262,
+		Keypad7 = 263,
+		Keypad8 = 264,
+		Keypad9 = 265,
+		KeypadPeriod = 266,
+		KeypadDivide = 267,
+		KeypadMultiply = 268,
+		KeypadMinus = 269,
+		KeypadPlus = 270,
+		KeypadEnter = 271,
+		KeypadEquals = 272,
+		UpArrow = 273,
+		DownArrow = 274,
+		RightArrow = 275,
+		LeftArrow = 276,
+		Insert = 277,
+		Home = 278,
+		End = 279,
+		PageUp = 280,
+		PageDown = 281,
+		F1 = 282,
+		F2 = 283,
+		F3 = 284,
+		F4 = 285,
+		F5 = 286,
+		F6 = 287,
+		F7 = 288,
+		F8 = 289,
+		F9 = 290,
+		F10 = 291,
+		F11 = 292,
+		F12 = 293,
+		F13 = 294,
+		F14 = 295,
+		F15 = 296,
+		Numlock = 300,
+		CapsLock = 301,
+		ScrollLock = 302,
+		RightShift = 303,
+		LeftShift = 304,
+		RightControl = 305,
+		LeftControl = 306,
+		RightAlt = 307,
+		LeftAlt = 308,
+		RightCommand = 309,
+		RightApple = 309,
+		LeftCommand = 310,
+		LeftApple = 310,
+		LeftWindows = 311,
+		RightWindows = 312,
+		AltGr = 313,
+		Help = 315,
+		Print = 316,
+		SysReq = 317,
+		Break = 318,
+		Menu = 319,
+		Mouse0 = 323,
+		Mouse1 = 324,
+		Mouse2 = 325,
+		Mouse3 = 326,
+		Mouse4 = 327,
+		Mouse5 = 328,
+		Mouse6 = 329,
+		JoystickButton0 = 330,
+		JoystickButton1 = 331,
+		JoystickButton2 = 332,
+		JoystickButton3 = 333,
+		JoystickButton4 = 334,
+		JoystickButton5 = 335,
+		JoystickButton6 = 336,
+		JoystickButton7 = 337,
+		JoystickButton8 = 338,
+		JoystickButton9 = 339
+	}
+}
