@@ -17,15 +17,13 @@ public static class Game {
 	public static GameScreens lastScreen = GameScreens.Menu;
 	public static float timeScaleInGame = 1f;
 
-	// Racer selection (session only)
-	public static int currentCar = 0;
-	public static int currentMap = 0;
-
 	// Stars needed to open each car (cars 10 and 11 are bought, not unlocked) and each map
 	public static int[] carStarsRequired = { 0, 3, 6, 10, 15, 20, 26, 33, 40, 50, 0, 0 };
 	public static int[] mapStarsRequired = { 0, 12, 30 };
 
 	// Persisted
+	public static int currentCar = 0;			// racer's car, 0..11
+	public static int currentMap = 0;			// racer's map, 0..2
 	public static bool tutorialOn = true;
 	public static bool car1 = false;
 	public static bool car2 = false;
@@ -73,6 +71,8 @@ public static class Game {
 	}
 
 	public static void LoadGameSettings () {
+		currentCar = PlayerPrefs.GetInt ("gCar", 0);
+		currentMap = PlayerPrefs.GetInt ("gMap", 0);
 		tutorialOn = PlayerPrefs.GetInt ("gTut", 1) == 1;
 		car1 = PlayerPrefs.GetInt ("gCar1", 0) == 1;
 		car2 = PlayerPrefs.GetInt ("gCar2", 0) == 1;
@@ -99,6 +99,8 @@ public static class Game {
 	}
 
 	public static void SaveGameSettings () {
+		PlayerPrefs.SetInt ("gCar", currentCar);
+		PlayerPrefs.SetInt ("gMap", currentMap);
 		PlayerPrefs.SetInt ("gTut", tutorialOn ? 1 : 0);
 		PlayerPrefs.SetInt ("gCar1", car1 ? 1 : 0);
 		PlayerPrefs.SetInt ("gCar2", car2 ? 1 : 0);

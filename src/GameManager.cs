@@ -152,6 +152,7 @@ public class GameManager : MonoBehaviour
 	internal void StartGame()
 	{
 		Game.SetState(GameState.Running);
+		Game.isHomeScreenVisible = false;
 		if (tutorialLevel)
 		{
 			if (AnalyticsDemo.instance != null)

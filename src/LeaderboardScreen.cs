@@ -62,6 +62,7 @@ public class LeaderboardScreen : MonoBehaviour {
 		if (Game.gameState != GameState.GameOver) {
 			ScreenHandler.instance.EnableMainMenuScreen ();
 		}
+		Game.currentTab = 1;
 		gameObject.SetActive (false);
 	}
 

@@ -219,6 +219,8 @@ public class RenderingEngine : MonoBehaviour {
 	/// Pauses whichever game runs (the race here, else the lane run).
 	/// </summary>
 	public void pauseGamebutton () {
+		if (Game.gameState == GameState.GameOver)
+			return;			// nothing runs to pause
 		if (raceOn) {
 			GameController.gamePaused = true;
 			AudioManager.instance.MuteGamePlay ();
@@ -264,20 +266,24 @@ public class RenderingEngine : MonoBehaviour {
 
 	public void BtnCarLeft () {
 		Game.currentCar = Mathf.Max (Game.currentCar - 1, 0);
+		Game.SaveGameSettings ();
 	}
 
 	public void BtnCarRight () {
 		Game.currentCar = Mathf.Min (Game.currentCar + 1, 11);
+		Game.SaveGameSettings ();
 	}
 
 	// The map's colours are built into the road, so the backdrop is built again.
 	public void BtnMapLeft () {
 		Game.currentMap = Mathf.Max (Game.currentMap - 1, 0);
+		Game.SaveGameSettings ();
 		CreateController ();
 	}
 
 	public void BtnMapRight () {
 		Game.currentMap = Mathf.Min (Game.currentMap + 1, 2);
+		Game.SaveGameSettings ();
 		CreateController ();
 	}
 
