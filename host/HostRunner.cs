@@ -16,11 +16,13 @@ public static class HostRunner {
 	public static bool RealTime;
 	static Vector2 pointer;
 
-	/// <summary>Registers the scene and prefabs and loads "Gameplay" (no EngineLoop.Reset).</summary>
+	/// <summary>Registers the scene and prefabs, loads "Gameplay" and runs its first frame, so the
+	/// first command finds the scene started (no EngineLoop.Reset).</summary>
 	public static void Start () {
 		GameScene.Register ();
 		Application.targetFrameRate = 30;
 		EngineLoop.LoadSceneNow ("Gameplay");
+		Frames (1);
 	}
 
 	static int Fps { get { return Application.targetFrameRate > 0 ? Application.targetFrameRate : 30; } }

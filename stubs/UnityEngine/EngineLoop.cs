@@ -111,12 +111,10 @@ namespace UnityEngine
 			}
 		}
 
-		// One frame: time, input edges, Start, FixedUpdate steps, Update, coroutines + Invoke, LateUpdate, OnPostRender, destroys, scene load.
+		// One frame: time, input edges, Start, FixedUpdate steps, Update, coroutines + Invoke, LateUpdate, OnPostRender (then the draw counts roll), destroys, scene load.
 		public static void Frame()
 		{
 			Time.AdvanceFrame();
-			GL.RollCounters();
-			Graphics.RollCounters();
 			Input.BeginFrame();
 
 			RunStarts();
@@ -136,6 +134,8 @@ namespace UnityEngine
 			RunInvokes();
 			RunMessage("LateUpdate");
 			RunRender();
+			GL.RollCounters();
+			Graphics.RollCounters();
 			RunCoroutines(true);
 			RunDestroys();
 			if (s_PendingScene != null)
