@@ -25,7 +25,9 @@ public static class GameScene {
 	// ---------- prefabs (assets: they never awaken) ----------
 
 	static void Prefabs () {
-		Prefab ("Obstacle", Obstacle ("Obstacle", false));
+		GameObject obstacle = Obstacle ("Obstacle", false);
+		obstacle.GetComponent<ObstacleScript> ().sprite1.AddComponent<movingObject> ();	// the block's art sways across its lane
+		Prefab ("Obstacle", obstacle);
 		Prefab ("Gap", Obstacle ("Gap", false));
 		Prefab ("MovingObstacle", Obstacle ("MovingObstacle", true));
 		Prefab ("StarPrefab", Pickup ("StarPrefab").AddComponent<FruitsBonus> ().gameObject);
@@ -78,6 +80,7 @@ public static class GameScene {
 		cameraMoveX follow = cam.AddComponent<cameraMoveX> ();
 		follow.initialPositionCameara = new Vector3 (2, 0, -10);
 		RenderingEngine re = cam.AddComponent<RenderingEngine> ();
+		cam.AddComponent<cameraScaleFinal> ();		// the racer's 480x320 view at launch
 
 		Transform canvas = UIRoot ("Canvas");
 		Transform racerCanvas = UIRoot ("RacerCanvas");
@@ -100,6 +103,8 @@ public static class GameScene {
 		Btn (menu, "BtnCharacterSelectScreen", "Characters");
 		Btn (menu, "BtnStageSelectScreen", "Levels");
 		Btn (menu, "BtnSocialShare", "Share");
+		Btn (menu, "achievementScreen", "Play Games");
+		Btn (menu, "BtnResetSettings", "Reset");
 		sh.mainMenuScreen = menu;
 
 		sh.loadingScreen = Obj ("LoadingScreen", canvas, true);
@@ -125,6 +130,8 @@ public static class GameScene {
 		sh.gameOverScreen = Panel<GameoverScreen> (canvas, false);
 		Label ("Title", sh.gameOverScreen.transform, "Game Over");
 		sh.userMessageLabel = Label ("UserMessageLabel", sh.gameOverScreen.transform, string.Empty);
+		// Game over leads on through the leaderboard panel (its Restart and Menu buttons).
+		Btn (sh, "EnableLeaderboardScreen", "Leaderboard", sh.gameOverScreen.transform);
 
 		sh.leaderboardScreen = Leaderboard (canvas, sh.gameOverScreen);
 		re.rankTab = sh.leaderboardScreen.gameObject;
@@ -146,17 +153,30 @@ public static class GameScene {
 		settings.frame.onReverseFinish = new UnityEvent ();
 		settings.frame.onReverseFinish.AddListener (settings.OnBackButtonPressed);
 		Btn (settings, "ToggleMusicButton", "Music");
+		Btn (settings, "ToggleAccelerometerButton", "Tilt");
+		Btn (settings, "ToggleInvertSettingButton", "Invert");
+		Btn (settings, "ToggleQualitySettingButton", "Quality");
+		Btn (settings, "BtnFacebook", "Facebook");
+		Btn (settings, "BtnTwitter", "Twitter");
+		Btn (settings, "BtnMoreGames", "More Games");
+		Btn (settings, "BtnRateGame", "Rate");
+		Btn (settings, "BtnShareGame", "Share");
 		Btn (settings, "BtnDisableSettingsScreen", "Back");
 		sh.settingsScreen = settings;
 
 		StoreScreenScript store = Panel<StoreScreenScript> (canvas, false);
 		Label ("Title", store.transform, "Store");
 		store.starsBoughtText = Label ("StarsBought", store.transform, string.Empty);
+		string[] products = { "3 Stars", "8 Stars", "15 Stars", "Remove Ads", "Car 10", "Car 11" };
+		for (int i = 0; i < products.Length; i++)
+			Btn (store, "BtnBuy" + (i + 1), products [i]);
+		Btn (store, "BtnRestore", "Restore");
 		Btn (store, "OnBackButtonPressed", "Back");
 		sh.storeScreen = store;
 
 		sh.characterScreen = Panel<CharacterSelectScreen> (canvas, false);
 		Label ("Title", sh.characterScreen.transform, "Characters");
+		Btn (sh.characterScreen, "OnBackButtonPressed", "Back");
 		sh.quitGameScreen = Panel<GameQuitScreen> (canvas, false);
 		Label ("Title", sh.quitGameScreen.transform, "Quit the game?");
 		Btn (sh.quitGameScreen, "BtnYes", "Yes");
@@ -171,8 +191,10 @@ public static class GameScene {
 
 		sh.achievementScreen = Panel<AchievementScreen> (canvas, false);
 		sh.achievementScreen.listText = Label ("List", sh.achievementScreen.transform, string.Empty);
+		Btn (sh.achievementScreen, "OnBackButtonPressed", "Back");
 		AchievementScreen localAch = Obj ("AchievementForWindowsAndEditor", canvas, false).AddComponent<AchievementScreen> ();
 		localAch.listText = Label ("List", localAch.transform, string.Empty);
+		Btn (localAch, "OnBackButtonPressed", "Back");
 		sh.achievementForWindowsAndEditor = localAch.gameObject;
 
 		StatsScreenScripts stats = Panel<StatsScreenScripts> (canvas, false);
@@ -182,6 +204,7 @@ public static class GameScene {
 		stats.allTimeAvgText = Label ("AllTimeAvg", stats.transform, string.Empty);
 		stats.dayAvgText = Label ("DayAvg", stats.transform, string.Empty);
 		stats.sessionAvgText = Label ("SessionAvg", stats.transform, string.Empty);
+		Btn (stats, "OnBackButtonPressed", "Back");
 		sh.statsScreen = stats;
 
 		PopupScreen popup = Panel<PopupScreen> (canvas, false);
@@ -194,8 +217,15 @@ public static class GameScene {
 
 		LevelSelectionScript levels = Panel<LevelSelectionScript> (canvas, false);
 		levels.areaBoardHolder = Obj ("AreaBoardHolder", levels.transform, true).AddComponent<RectTransform> ();
-		for (int i = 0; i < 3; i++)
-			Label ("Mission" + i, levels.areaBoardHolder, "Mission " + (i + 1)).rectTransform.anchoredPosition = new Vector2 (850 * i, 0);
+		for (int i = 0; i < 3; i++) {
+			Text mission = Label ("Mission" + i, levels.areaBoardHolder, "Mission " + (i + 1));
+			mission.rectTransform.anchoredPosition = new Vector2 (850 * i, 0);
+			// The mission's star row: empty stars with the filled ones off until EnableStars.
+			LevelUIStarController stars = Obj ("MissionStars" + i, mission.transform, true).AddComponent<LevelUIStarController> ();
+			stars.filledStars = new GameObject[3];
+			for (int j = 0; j < 3; j++)
+				stars.filledStars [j] = Obj ("FilledStar" + j, stars.transform, false).AddComponent<Image> ().gameObject;
+		}
 		levels.rightBtn = Btn (levels, "RightBtn", ">").GetComponent<Button> ();
 		levels.leftBtn = Btn (levels, "LeftBtn", "<").GetComponent<Button> ();
 		levels.leftBtn.gameObject.SetActive (false);
@@ -203,6 +233,7 @@ public static class GameScene {
 		levels.currentLevelColor = Color.yellow;
 		levels.unlockedLevelColor = Color.white;
 		Btn (levels, "BtnPlayGame", "Play");
+		Btn (levels, "OnBackButtonPressed", "Back");
 		sh.levelSelectionScreen = levels;
 
 		// The racer's home tabs (HomeNativeScreen opens them) with their buttons.
@@ -267,6 +298,24 @@ public static class GameScene {
 		bg.bgColors = new Color[] { new Color (0.2f, 0.6f, 0.9f), new Color (0.9f, 0.5f, 0.2f), new Color (0.4f, 0.8f, 0.4f), new Color (0.7f, 0.3f, 0.8f) };
 		new GameObject ("FruitsManager").AddComponent<FruitsManager> ();
 		new GameObject ("PowerManager").AddComponent<PowerManager> ();
+
+		// The lane run's backdrop: a quad before the camera scrolls its texture with the player,
+		// two bubbles sway and cameraMoveX brings them ahead; the racer's red sky.
+		backgroundParalexEffect backdrop = Obj ("BackgroundQuad", cam.transform, true).AddComponent<backgroundParalexEffect> ();
+		backdrop.transform.localPosition = new Vector3 (0, 0, 10);
+		backdrop.rend = backdrop.gameObject.AddComponent<MeshRenderer> ();
+		backdrop.rend.sharedMaterial = Mat ("backdrop");
+		follow.bubble = SpriteObj ("Bubble", null, true).gameObject;
+		follow.bubble.transform.position = new Vector3 (10, 3, 5);
+		follow.bubble.AddComponent<shmMovement> ();
+		follow.bigBubble = SpriteObj ("BigBubble", null, true).gameObject;
+		follow.bigBubble.transform.position = new Vector3 (20, -2, 8);
+		follow.bigBubble.AddComponent<shmMovement> ().distance = 2;
+		new GameObject ("Sky").AddComponent<velrinorMeshRendering> ().mat = Mat ("sky");
+
+		// The ad holders: the interstitial one is kept across scene loads.
+		new GameObject ("facebookBannerads").AddComponent<facebookBannerads> ();
+		new GameObject ("facebookIntertesads").AddComponent<facebookIntertesads> ();
 	}
 
 	static LeaderboardScreen Leaderboard (Transform canvas, GameoverScreen gameOver) {
@@ -293,6 +342,10 @@ public static class GameScene {
 		Btn (lb, "OnBackButtonPressed", "Back");
 		Btn (lb, "BtnEditNameLeaderboard", "Edit Name");
 		Btn (lb, "ToggleChasePursuitLeaderboard", "Chase/Pursuit");
+		Btn (lb, "UpArrow", "Up");
+		Btn (lb, "DownArrow", "Down");
+		Btn (lb, "ButtonSocialClicked", "Friends");
+		Btn (lb, "BtnGlobalClicked", "Global");
 		return lb;
 	}
 

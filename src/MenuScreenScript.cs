@@ -223,6 +223,7 @@ public class MenuScreenScript : MonoBehaviour {
 		if (AudioManager.instance != null) {
 			AudioManager.instance.button.Play ();
 			AudioManager.instance.StopMainMenuSTK ();
+			AudioManager.instance.PlayGameplaySTK ();
 		}
 		GameManager.instance.StartGame ();
 		if(ScoresDemo.singleton!=null) ScoresDemo.singleton.GooglePlusVisibility(false);

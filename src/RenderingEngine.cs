@@ -202,7 +202,8 @@ public class RenderingEngine : MonoBehaviour {
 
 	/// <summary>
 	/// Called by the race once its end has played: records and saves it, then opens the game-over
-	/// screen.
+	/// screen with the leaderboard over it (its OnEnable submits the miles; its ButtonMainMenu
+	/// leads home).
 	/// </summary>
 	public void showGameOver () {
 		Common.starsCollected [Game.currentMap] = Mathf.Max (Common.starsCollected [Game.currentMap], Game.currentStars);
@@ -213,6 +214,7 @@ public class RenderingEngine : MonoBehaviour {
 		Game.SaveGameSettings ();
 		Game.SetState (GameState.GameOver);
 		ScreenHandler.instance.EnableGameoverSceen ();
+		ScreenHandler.instance.leaderboardScreen.gameObject.SetActive (true);
 	}
 
 	/// <summary>

@@ -6,7 +6,7 @@ public class StartTests {
 		using (TestGame game = new TestGame ()) {
 			string look = game.Run ("frames 90", "look");
 			Assert.Contains ("MenuScreenScript", look);
-			System.Console.WriteLine(look); Assert.Contains ("Miles:", look);
+			Assert.Contains ("Miles:", look);
 			Assert.Contains ("exceptions: 0", look);
 		}
 	}
