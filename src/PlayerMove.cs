@@ -150,8 +150,17 @@ public class PlayerMoveX : MonoBehaviour {
 				transform.position = new Vector3(transform.position.x+(speed+dashOnSpeed)*Time.fixedDeltaTime,transform.position.y,transform.position.z);
 			}
 			// A shielded hit uses up one shield; the dash ends once the player passes dashStopCounter.
-			if(destroyShield){destroyShield=false;shieldOn--;if(shieldOn==0&&shieldRend!=null){shieldRend.SetActive(false);}}
-			if(dashOn&&transform.position.x>dashStopCounter){dashOn=false;if(dashRend!=null){dashRend.SetActive(false);}}
+			if (destroyShield) {
+				destroyShield = false;
+				shieldOn--;
+				if (shieldOn == 0 && shieldRend != null)
+					shieldRend.SetActive (false);
+			}
+			if (dashOn && transform.position.x > dashStopCounter) {
+				dashOn = false;
+				if (dashRend != null)
+					dashRend.SetActive (false);
+			}
 		}
 	}
 	void Jump(){
@@ -183,6 +192,10 @@ public class PlayerMoveX : MonoBehaviour {
 	public void startGame ()
 	{
 		slowCamera=true;
+		// The camera is shared with the racer's home screen: back to the run's start before lanes
+		// are recycled against it.
+		if (cameraour)
+			cameraour.rePosition ();
 
 		moveCounter = 0;	
 		GameStatus = 1;
