@@ -6,12 +6,10 @@ namespace UnityEngine
 {
 	public enum WrapMode
 	{
-		Once = 1,
 		Loop = 2,
 		PingPong = 4,
 		Default = 0,
-		ClampForever = 8,
-		Clamp = 1
+		ClampForever = 8
 	}
 
 	public struct Keyframe
@@ -41,37 +39,7 @@ namespace UnityEngine
 			Sort();
 		}
 
-		public Keyframe[] keys
-		{
-			get { return m_Keys.ToArray(); }
-			set { m_Keys = new List<Keyframe>(value ?? new Keyframe[0]); Sort(); }
-		}
-
-		public int length { get { return m_Keys.Count; } }
-
-		public Keyframe this[int index] { get { return m_Keys[index]; } }
-
 		void Sort() { m_Keys.Sort((a, b) => a.time.CompareTo(b.time)); }
-
-		public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-
-		public int AddKey(Keyframe key)
-		{
-			foreach (Keyframe k in m_Keys) if (k.time == key.time) return -1;
-			m_Keys.Add(key);
-			Sort();
-			return m_Keys.IndexOf(key);
-		}
-
-		public int MoveKey(int index, Keyframe key)
-		{
-			m_Keys.RemoveAt(index);
-			m_Keys.Add(key);
-			Sort();
-			return m_Keys.IndexOf(key);
-		}
-
-		public void RemoveKey(int index) { m_Keys.RemoveAt(index); }
 
 		// Linear interpolation between the two keys around time (the stand-in ignores tangents); outside the keys the wrap modes apply.
 		public float Evaluate(float time)
@@ -110,11 +78,6 @@ namespace UnityEngine
 		{
 			if (timeStart == timeEnd) return new AnimationCurve(new Keyframe(timeStart, valueStart));
 			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
-		}
-
-		public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-		{
-			return Linear(timeStart, value, timeEnd, value);
 		}
 	}
 }

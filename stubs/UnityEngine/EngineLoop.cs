@@ -211,8 +211,6 @@ namespace UnityEngine
 
 		// ================= lifecycle =================
 
-		internal static bool Deferring { get { return s_DeferDepth > 0; } }
-
 		internal static bool Receives(Component c)
 		{
 			return !c.m_Destroyed && c.IsEnabledInternal && !c.m_GameObject.m_IsAsset && c.m_GameObject.activeInHierarchy;
@@ -529,18 +527,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, Coroutine which, IEnumerator routine, string methodName)
-		{
-			foreach (Coroutine co in s_Coroutines)
-			{
-				if (!ReferenceEquals(co.m_Owner, owner) || co.m_Done) continue;
-				if (which != null && !ReferenceEquals(co, which)) continue;
-				if (routine != null && !ReferenceEquals(co.m_Routine, routine)) continue;
-				if (methodName != null && co.m_MethodName != methodName) continue;
-				co.m_Done = true;
-			}
-		}
-
 		internal static void StopAllCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine co in s_Coroutines)
@@ -563,13 +549,6 @@ namespace UnityEngine
 		{
 			foreach (InvokeEntry e in s_Invokes)
 				if (ReferenceEquals(e.owner, owner) && (method == null || e.method == method)) e.cancelled = true;
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			foreach (InvokeEntry e in s_Invokes)
-				if (!e.cancelled && ReferenceEquals(e.owner, owner) && (method == null || e.method == method)) return true;
-			return false;
 		}
 
 		static void RunInvokes()

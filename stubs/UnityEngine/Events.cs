@@ -7,45 +7,13 @@ namespace UnityEngine.Events
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-	public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-	public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
-
-	public enum PersistentListenerMode
-	{
-		EventDefined = 0,
-		Void = 1,
-		Object = 2,
-		Int = 3,
-		Float = 4,
-		String = 5,
-		Bool = 6
-	}
-
-	public enum UnityEventCallState
-	{
-		Off = 0,
-		EditorAndRuntime = 1,
-		RuntimeOnly = 2
-	}
 
 	[Serializable]
 	public abstract class UnityEventBase
 	{
 		internal List<Delegate> m_Listeners = new List<Delegate>();
 
-		public void RemoveAllListeners() { m_Listeners.Clear(); }
-		public int GetPersistentEventCount() { return 0; }
-		public string GetPersistentMethodName(int index) { return ""; }
-		public Object GetPersistentTarget(int index) { return null; }
-		public void SetPersistentListenerState(int index, UnityEventCallState state) { }
-
 		protected void AddDelegate(Delegate d) { if (d != null) m_Listeners.Add(d); }
-
-		protected void RemoveDelegate(Delegate d)
-		{
-			int i = m_Listeners.LastIndexOf(d);
-			if (i >= 0) m_Listeners.RemoveAt(i);
-		}
 
 		protected Delegate[] Snapshot() { return m_Listeners.ToArray(); }
 
@@ -62,7 +30,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { AddDelegate(call); }
-		public void RemoveListener(UnityAction call) { RemoveDelegate(call); }
 
 		public void Invoke()
 		{
@@ -73,36 +40,9 @@ namespace UnityEngine.Events
 	[Serializable]
 	public class UnityEvent<T0> : UnityEventBase
 	{
-		public void AddListener(UnityAction<T0> call) { AddDelegate(call); }
-		public void RemoveListener(UnityAction<T0> call) { RemoveDelegate(call); }
-
 		public void Invoke(T0 arg0)
 		{
 			foreach (Delegate d in Snapshot()) ((UnityAction<T0>)d)(arg0);
-		}
-	}
-
-	[Serializable]
-	public class UnityEvent<T0, T1> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1> call) { AddDelegate(call); }
-		public void RemoveListener(UnityAction<T0, T1> call) { RemoveDelegate(call); }
-
-		public void Invoke(T0 arg0, T1 arg1)
-		{
-			foreach (Delegate d in Snapshot()) ((UnityAction<T0, T1>)d)(arg0, arg1);
-		}
-	}
-
-	[Serializable]
-	public class UnityEvent<T0, T1, T2> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1, T2> call) { AddDelegate(call); }
-		public void RemoveListener(UnityAction<T0, T1, T2> call) { RemoveDelegate(call); }
-
-		public void Invoke(T0 arg0, T1 arg1, T2 arg2)
-		{
-			foreach (Delegate d in Snapshot()) ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2);
 		}
 	}
 }

@@ -13,13 +13,6 @@ namespace UnityEngine
 		Canceled = 4
 	}
 
-	public enum TouchType
-	{
-		Direct = 0,
-		Indirect = 1,
-		Stylus = 2
-	}
-
 	public struct Touch
 	{
 		public int fingerId { get; set; }
@@ -31,19 +24,6 @@ namespace UnityEngine
 		public TouchPhase phase { get; set; }
 		public float pressure { get; set; }
 		public float maximumPossiblePressure { get; set; }
-		public TouchType type { get; set; }
-		public float radius { get; set; }
-	}
-
-	public enum DeviceOrientation
-	{
-		Unknown = 0,
-		Portrait = 1,
-		PortraitUpsideDown = 2,
-		LandscapeLeft = 3,
-		LandscapeRight = 4,
-		FaceUp = 5,
-		FaceDown = 6
 	}
 
 	public static class Input
@@ -61,17 +41,6 @@ namespace UnityEngine
 		static HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
 		static HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
 		static string s_InputString = "";
-
-		public static bool multiTouchEnabled { get; set; } = true;
-		public static bool simulateMouseWithTouches { get; set; } = true;
-		public static bool compensateSensors { get; set; } = true;
-		public static bool touchSupported { get { return true; } }
-		public static bool mousePresent { get { return true; } }
-		public static bool touchPressureSupported { get { return false; } }
-		public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.LandscapeLeft; } }
-		public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
-		public static string compositionString { get { return ""; } }
-		public static IMECompositionMode imeCompositionMode { get; set; }
 
 		// ---- host API ----
 		// Mouse button 0 and touch 0.
@@ -133,15 +102,8 @@ namespace UnityEngine
 		// ---- Unity API ----
 		public static Vector3 mousePosition { get { return new Vector3(s_Pointer.x, s_Pointer.y, 0f); } }
 		public static Vector3 acceleration { get { return s_Acceleration; } }
-		public static int accelerationEventCount { get { return 1; } }
-		public static string inputString { get { return s_InputString; } }
 
 		public static int touchCount { get { return s_Pressed || s_PrevPressed ? 1 : 0; } }
-
-		public static Touch[] touches
-		{
-			get { return touchCount == 0 ? new Touch[0] : new Touch[] { MakeTouch() }; }
-		}
 
 		public static Touch GetTouch(int index)
 		{
@@ -188,101 +150,6 @@ namespace UnityEngine
 			if (key == KeyCode.Mouse0) return GetMouseButtonUp(0);
 			return s_Up.Contains(key);
 		}
-
-		public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }
-		public static bool GetKeyDown(string name) { return GetKeyDown(KeyFromName(name)); }
-		public static bool GetKeyUp(string name) { return GetKeyUp(KeyFromName(name)); }
-
-		static KeyCode KeyFromName(string name)
-		{
-			string n = name.Trim().ToLowerInvariant();
-			switch (n)
-			{
-				case "up": return KeyCode.UpArrow;
-				case "down": return KeyCode.DownArrow;
-				case "left": return KeyCode.LeftArrow;
-				case "right": return KeyCode.RightArrow;
-				case "enter": return KeyCode.KeypadEnter;
-				case "left shift": return KeyCode.LeftShift;
-				case "right shift": return KeyCode.RightShift;
-				case "left ctrl": return KeyCode.LeftControl;
-				case "right ctrl": return KeyCode.RightControl;
-				case "left alt": return KeyCode.LeftAlt;
-				case "right alt": return KeyCode.RightAlt;
-				case "mouse 0": return KeyCode.Mouse0;
-			}
-			if (n.Length == 1 && n[0] >= '0' && n[0] <= '9') return KeyCode.Alpha0 + (n[0] - '0');
-			KeyCode k;
-			if (Enum.TryParse(n.Replace(" ", ""), true, out k)) return k;
-			throw new ArgumentException("Input Key named: " + name + " is unknown");
-		}
-
-		public static bool anyKey { get { return s_Held.Count > 0 || s_Pressed; } }
-		public static bool anyKeyDown { get { return s_Down.Count > 0 || GetMouseButtonDown(0); } }
-
-		// ---- virtual axes and buttons (the default Input Manager set) ----
-		public static float GetAxis(string axisName) { return GetAxisRaw(axisName); }
-
-		public static float GetAxisRaw(string axisName)
-		{
-			switch (axisName)
-			{
-				case "Horizontal":
-					return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1f : 0f) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1f : 0f);
-				case "Vertical":
-					return (GetKey(KeyCode.UpArrow) || GetKey(KeyCode.W) ? 1f : 0f) - (GetKey(KeyCode.DownArrow) || GetKey(KeyCode.S) ? 1f : 0f);
-				case "Mouse X":
-					return s_Pressed && s_PrevPressed ? (s_Pointer.x - s_PrevPointer.x) * 0.1f : 0f;
-				case "Mouse Y":
-					return s_Pressed && s_PrevPressed ? (s_Pointer.y - s_PrevPointer.y) * 0.1f : 0f;
-				case "Mouse ScrollWheel":
-					return 0f;
-			}
-			throw new ArgumentException("Input Axis " + axisName + " is not setup.\n To change the input settings use: Edit -> Settings -> Input");
-		}
-
-		static KeyCode[] ButtonKeys(string buttonName)
-		{
-			switch (buttonName)
-			{
-				case "Fire1": return new[] { KeyCode.Mouse0, KeyCode.LeftControl };
-				case "Fire2": return new[] { KeyCode.Mouse1, KeyCode.LeftAlt };
-				case "Fire3": return new[] { KeyCode.Mouse2, KeyCode.LeftShift };
-				case "Jump": return new[] { KeyCode.Space };
-				case "Submit": return new[] { KeyCode.Return, KeyCode.KeypadEnter, KeyCode.Space };
-				case "Cancel": return new[] { KeyCode.Escape };
-				case "Horizontal": return new[] { KeyCode.LeftArrow, KeyCode.RightArrow, KeyCode.A, KeyCode.D };
-				case "Vertical": return new[] { KeyCode.UpArrow, KeyCode.DownArrow, KeyCode.W, KeyCode.S };
-			}
-			throw new ArgumentException("Input Button " + buttonName + " is not setup.\n To change the input settings use: Edit -> Settings -> Input");
-		}
-
-		public static bool GetButton(string buttonName)
-		{
-			foreach (KeyCode k in ButtonKeys(buttonName)) if (GetKey(k)) return true;
-			return false;
-		}
-
-		public static bool GetButtonDown(string buttonName)
-		{
-			foreach (KeyCode k in ButtonKeys(buttonName)) if (GetKeyDown(k)) return true;
-			return false;
-		}
-
-		public static bool GetButtonUp(string buttonName)
-		{
-			foreach (KeyCode k in ButtonKeys(buttonName)) if (GetKeyUp(k)) return true;
-			return false;
-		}
-
-		public static void ResetInputAxes() { }
-	}
-
-	public enum IMECompositionMode
-	{
-		Auto = 0,
-		On = 1,
-		Off = 2
 	}
 
 	public enum KeyCode

@@ -78,7 +78,7 @@ namespace UnityEngine
 			return received;
 		}
 
-		// Calls methodName on target with 0 or 1 argument, as SendMessage/Invoke/StartCoroutine(string) do.
+		// Calls methodName on target with 0 or 1 argument, as SendMessage/Invoke do.
 		internal static object CallByName(MonoBehaviour target, string methodName, object value, bool hasValue)
 		{
 			MethodInfo[] methods = Find(target.GetType(), methodName);

@@ -8,13 +8,6 @@ namespace UnityEngine
 	public enum HideFlags
 	{
 		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
 		HideAndDontSave = 61
 	}
 
@@ -40,8 +33,6 @@ namespace UnityEngine
 		internal virtual void SetNameInternal(string value) { m_Name = value; }
 
 		public HideFlags hideFlags { get; set; }
-
-		public int GetInstanceID() { return m_InstanceID; }
 
 		public override int GetHashCode() { return m_InstanceID; }
 
@@ -96,24 +87,9 @@ namespace UnityEngine
 			return Instantiator.Instantiate(original, null, false, false, Vector3.zero, Quaternion.identity);
 		}
 
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return Instantiator.Instantiate(original, parent, false, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-		{
-			return Instantiator.Instantiate(original, parent, instantiateInWorldSpace, false, Vector3.zero, Quaternion.identity);
-		}
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			return Instantiator.Instantiate(original, null, true, true, position, rotation);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-		{
-			return Instantiator.Instantiate(original, parent, true, true, position, rotation);
 		}
 
 		public static T Instantiate<T>(T original) where T : Object
@@ -121,24 +97,9 @@ namespace UnityEngine
 			return (T)Instantiate((Object)original);
 		}
 
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)Instantiate((Object)original, parent);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-		{
-			return (T)Instantiate((Object)original, parent, worldPositionStays);
-		}
-
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			return (T)Instantiate((Object)original, position, rotation);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			return (T)Instantiate((Object)original, position, rotation, parent);
 		}
 
 		// ---- Destroy ----
@@ -169,9 +130,6 @@ namespace UnityEngine
 			EngineLoop.DestroyNow(obj);
 		}
 
-		public static void DestroyObject(Object obj) { Destroy(obj); }
-		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-
 		static bool IsAssetObject(Object obj)
 		{
 			GameObject go = obj as GameObject;
@@ -189,37 +147,6 @@ namespace UnityEngine
 		}
 
 		// ---- Find ----
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T), false);
-		}
-
-		public static T FindObjectOfType<T>(bool includeInactive) where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T), includeInactive);
-		}
-
-		public static T FindFirstObjectByType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T), false);
-		}
-
-		public static T FindAnyObjectByType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T), false);
-		}
-
-		public static Object FindObjectOfType(Type type)
-		{
-			return FindObjectOfType(type, false);
-		}
-
-		public static Object FindObjectOfType(Type type, bool includeInactive)
-		{
-			List<Object> found = EngineLoop.FindObjects(type, includeInactive, true);
-			return found.Count > 0 ? found[0] : null;
-		}
-
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			return FindObjectsOfType<T>(false);
@@ -231,16 +158,6 @@ namespace UnityEngine
 			T[] result = new T[found.Count];
 			for (int i = 0; i < found.Count; i++) result[i] = (T)found[i];
 			return result;
-		}
-
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			return EngineLoop.FindObjects(type, false, false).ToArray();
-		}
-
-		public static Object[] FindObjectsOfType(Type type, bool includeInactive)
-		{
-			return EngineLoop.FindObjects(type, includeInactive, false).ToArray();
 		}
 	}
 }

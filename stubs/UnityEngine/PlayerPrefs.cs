@@ -110,23 +110,17 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { Prefs[key] = value; }
 		public static void SetString(string key, string value) { Prefs[key] = value ?? ""; }
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-
 		public static int GetInt(string key, int defaultValue)
 		{
 			object v;
 			return Prefs.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
 		}
 
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-
 		public static float GetFloat(string key, float defaultValue)
 		{
 			object v;
 			return Prefs.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
 		}
-
-		public static string GetString(string key) { return GetString(key, ""); }
 
 		public static string GetString(string key, string defaultValue)
 		{
@@ -135,7 +129,6 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { Prefs.Remove(key); }
 		public static void DeleteAll() { Prefs.Clear(); }
 	}
 }

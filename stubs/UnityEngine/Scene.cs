@@ -7,8 +7,7 @@ namespace UnityEngine.SceneManagement
 {
 	public enum LoadSceneMode
 	{
-		Single = 0,
-		Additive = 1
+		Single = 0
 	}
 
 	public struct Scene
@@ -18,27 +17,7 @@ namespace UnityEngine.SceneManagement
 		internal bool m_Loaded;
 
 		public string name { get { return m_Name ?? ""; } }
-		public string path { get { return "Assets/Scenes/" + name + ".unity"; } }
-		public int buildIndex { get { return m_BuildIndex; } }
-		public bool isLoaded { get { return m_Loaded; } }
 		public bool IsValid() { return m_Name != null; }
-		public int rootCount
-		{
-			get
-			{
-				int n = 0;
-				foreach (GameObject go in EngineLoop.LiveObjects()) if (ReferenceEquals(go.m_Transform.m_Parent, null)) n++;
-				return n;
-			}
-		}
-
-		public GameObject[] GetRootGameObjects()
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in EngineLoop.LiveObjects())
-				if (ReferenceEquals(go.m_Transform.m_Parent, null) && !go.m_DontDestroyOnLoad) list.Add(go);
-			return list.ToArray();
-		}
 
 		public static bool operator ==(Scene lhs, Scene rhs) { return lhs.m_Name == rhs.m_Name; }
 		public static bool operator !=(Scene lhs, Scene rhs) { return lhs.m_Name != rhs.m_Name; }
@@ -107,14 +86,7 @@ namespace UnityEngine.SceneManagement
 			activeSceneChanged = null;
 		}
 
-		public static int sceneCount { get { return s_Active != null ? 1 : 0; } }
-		public static int sceneCountInBuildSettings { get { return s_Names.Count; } }
-
 		public static Scene GetActiveScene() { return Make(s_Active); }
-		public static Scene GetSceneAt(int index) { return GetActiveScene(); }
-		public static Scene GetSceneByName(string name) { return name == s_Active ? GetActiveScene() : new Scene(); }
-		public static Scene GetSceneByBuildIndex(int buildIndex) { return buildIndex >= 0 && buildIndex < s_Names.Count ? Make(s_Names[buildIndex]) : new Scene(); }
-		public static bool SetActiveScene(Scene scene) { return scene.name == s_Active; }
 
 		// At the end of the frame, as Unity.
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
@@ -123,43 +95,11 @@ namespace UnityEngine.SceneManagement
 		{
 			EngineLoop.RequestSceneLoad(sceneName, mode);
 		}
-
-		public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
-
-		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode)
-		{
-			if (sceneBuildIndex < 0 || sceneBuildIndex >= s_Names.Count)
-			{
-				Debug.LogError("Scene with build index " + sceneBuildIndex + " couldn't be loaded because it has not been added to the build settings.");
-				return;
-			}
-			LoadScene(s_Names[sceneBuildIndex], mode);
-		}
-
-		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
-		{
-			LoadScene(sceneName, mode);
-			return new AsyncOperation();
-		}
-
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
-		{
-			LoadScene(sceneBuildIndex);
-			return new AsyncOperation();
-		}
 	}
 }
 
 namespace UnityEngine
 {
-	public class ResourceRequest : AsyncOperation
-	{
-		internal Object m_Asset;
-		public Object asset { get { return m_Asset; } }
-	}
-
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> s_Assets = new Dictionary<string, Object>();
@@ -182,55 +122,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static T Load<T>(string path) where T : Object
-		{
-			return (T)Load(path, typeof(T));
-		}
-
-		public static Object Load(string path, Type systemTypeInstance)
-		{
-			Object o = Load(path);
-			if (o == null) return null;
-			if (systemTypeInstance.IsInstanceOfType(o)) return o;
-			GameObject go = o as GameObject;
-			if (go != null && typeof(Component).IsAssignableFrom(systemTypeInstance)) return go.GetComponent(systemTypeInstance);
-			return null;
-		}
-
-		public static ResourceRequest LoadAsync(string path)
-		{
-			ResourceRequest r = new ResourceRequest();
-			r.m_Asset = Load(path);
-			return r;
-		}
-
-		public static ResourceRequest LoadAsync<T>(string path) where T : Object
-		{
-			ResourceRequest r = new ResourceRequest();
-			r.m_Asset = Load<T>(path);
-			return r;
-		}
-
-		public static T[] LoadAll<T>(string path) where T : Object
-		{
-			List<T> list = new List<T>();
-			string prefix = string.IsNullOrEmpty(path) ? "" : path.TrimEnd('/') + "/";
-			foreach (KeyValuePair<string, Object> kv in s_Assets)
-				if ((prefix == "" || kv.Key.StartsWith(prefix)) && kv.Value is T && Object.IsAlive(kv.Value)) list.Add((T)kv.Value);
-			return list.ToArray();
-		}
-
-		public static T GetBuiltinResource<T>(string path) where T : Object
-		{
-			Object o = Load(path);
-			if (o is T) return (T)o;
-			T made = (T)Activator.CreateInstance(typeof(T), true);
-			made.name = System.IO.Path.GetFileNameWithoutExtension(path);
-			s_Assets[path] = made;
-			return made;
-		}
-
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-		public static void UnloadAsset(Object assetToUnload) { }
 	}
 }

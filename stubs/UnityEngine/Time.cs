@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine.Time, UnityEngine.Random): the simulated clock and Unity's random helpers. Not the real engine.
-using System;
 
 namespace UnityEngine
 {
@@ -17,23 +16,12 @@ namespace UnityEngine
 		static int s_FrameCount;
 
 		public static float fixedDeltaTime = 0.02f;
-		public static float maximumDeltaTime = 0.33333334f;
-		public static int captureFramerate;
 
 		public static float time { get { return s_InFixedStep ? (float)s_FixedTime : (float)s_Time; } }
-		public static float timeSinceLevelLoad { get { return (float)(s_Time - s_LevelLoadTime); } }
 		public static float deltaTime { get { return s_InFixedStep ? fixedDeltaTime : s_DeltaTime; } }
-		public static float smoothDeltaTime { get { return s_DeltaTime; } }
-		public static float unscaledTime { get { return (float)s_UnscaledTime; } }
 		public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
-		public static float fixedTime { get { return (float)s_FixedTime; } }
-		public static float fixedUnscaledTime { get { return (float)s_FixedTime; } }
-		public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
 		public static float realtimeSinceStartup { get { return (float)s_UnscaledTime; } }
-		public static double realtimeSinceStartupAsDouble { get { return s_UnscaledTime; } }
-		public static double timeAsDouble { get { return s_Time; } }
 		public static int frameCount { get { return s_FrameCount; } }
-		public static bool inFixedTimeStep { get { return s_InFixedStep; } }
 
 		public static float timeScale
 		{
@@ -92,47 +80,6 @@ namespace UnityEngine
 			if (maxExclusive > minInclusive) return s_Rng.Next(minInclusive, maxExclusive);
 			if (maxExclusive < minInclusive) return maxExclusive + 1 + s_Rng.Next(0, minInclusive - maxExclusive);
 			return minInclusive;
-		}
-
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				double angle = s_Rng.NextDouble() * Math.PI * 2;
-				double r = Math.Sqrt(s_Rng.NextDouble());
-				return new Vector2((float)(Math.Cos(angle) * r), (float)(Math.Sin(angle) * r));
-			}
-		}
-
-		public static Vector3 onUnitSphere
-		{
-			get
-			{
-				double z = s_Rng.NextDouble() * 2 - 1;
-				double a = s_Rng.NextDouble() * Math.PI * 2;
-				double r = Math.Sqrt(1 - z * z);
-				return new Vector3((float)(r * Math.Cos(a)), (float)(r * Math.Sin(a)), (float)z);
-			}
-		}
-
-		public static Vector3 insideUnitSphere
-		{
-			get { return onUnitSphere * (float)Math.Pow(s_Rng.NextDouble(), 1.0 / 3.0); }
-		}
-
-		public static Quaternion rotation
-		{
-			get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); }
-		}
-
-		public static Color ColorHSV()
-		{
-			return Color.HSVToRGB(value, value, value);
-		}
-
-		public static Color ColorHSV(float hueMin, float hueMax, float saturationMin, float saturationMax, float valueMin, float valueMax)
-		{
-			return Color.HSVToRGB(Range(hueMin, hueMax), Range(saturationMin, saturationMax), Range(valueMin, valueMax));
 		}
 	}
 }

@@ -19,13 +19,6 @@ namespace UnityEngine
 		}
 
 		public void AddField(string fieldName, string value) { m_Fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-		public void AddField(string fieldName, string value, Encoding e) { AddField(fieldName, value); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-
-		// The stand-in sends binary data as base64 text fields (multipart is not built).
-		public void AddBinaryData(string fieldName, byte[] contents) { AddField(fieldName, Convert.ToBase64String(contents ?? new byte[0])); }
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { AddBinaryData(fieldName, contents); }
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType) { AddBinaryData(fieldName, contents); }
 
 		public Dictionary<string, string> headers { get { return new Dictionary<string, string>(m_Headers); } }
 
@@ -44,7 +37,7 @@ namespace UnityEngine
 		}
 	}
 
-	// Started at construction; isDone when the response (or the failure) is in. On failure text is "" and error is set.
+	// Started at construction; done when the response (or the failure) is in. On failure text is "" and error is set.
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
@@ -55,28 +48,10 @@ namespace UnityEngine
 		string m_Error;
 		Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
 
-		public WWW(string url)
-		{
-			m_Url = url;
-			_ = Send(HttpMethod.Get, null, null);
-		}
-
 		public WWW(string url, WWWForm form)
 		{
 			m_Url = url;
 			_ = Send(HttpMethod.Post, form.data, form.headers);
-		}
-
-		public WWW(string url, byte[] postData)
-		{
-			m_Url = url;
-			_ = postData == null ? Send(HttpMethod.Get, null, null) : Send(HttpMethod.Post, postData, null);
-		}
-
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
-		{
-			m_Url = url;
-			_ = postData == null ? Send(HttpMethod.Get, null, headers) : Send(HttpMethod.Post, postData, headers);
 		}
 
 		async Task Send(HttpMethod method, byte[] body, Dictionary<string, string> headers)
@@ -124,33 +99,11 @@ namespace UnityEngine
 
 		public override bool keepWaiting { get { return !m_Done; } }
 
-		public bool isDone { get { return m_Done; } }
-		public string url { get { return m_Url; } }
-		public float progress { get { return m_Done ? 1f : 0f; } }
-		public float uploadProgress { get { return m_Done ? 1f : 0f; } }
-		public int bytesDownloaded { get { return m_Done ? m_Bytes.Length : 0; } }
-		public string error { get { return m_Done ? m_Error : null; } }
-		public byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }
 		public string text { get { return m_Done && m_Error == null ? Encoding.UTF8.GetString(m_Bytes) : ""; } }
-		public Dictionary<string, string> responseHeaders { get { return m_Done ? m_ResponseHeaders : new Dictionary<string, string>(); } }
-
-		public Texture2D texture
-		{
-			get
-			{
-				Texture2D t = new Texture2D(2, 2);
-				t.LoadImage(bytes);
-				return t;
-			}
-		}
-
-		public AudioClip GetAudioClip() { return new AudioClip(m_Url, 0f); }
 
 		public void Dispose() { }
 
 		public static string EscapeURL(string s) { return EscapeURL(s, Encoding.UTF8); }
 		public static string EscapeURL(string s, Encoding e) { return s == null ? null : HttpUtility.UrlEncode(s, e); }
-		public static string UnEscapeURL(string s) { return UnEscapeURL(s, Encoding.UTF8); }
-		public static string UnEscapeURL(string s, Encoding e) { return s == null ? null : HttpUtility.UrlDecode(s, e); }
 	}
 }

@@ -32,6 +32,8 @@ public sealed class TestGame : IDisposable {
 		foreach (KeyValuePair<FieldInfo, object> f in initial)
 			f.Key.SetValue (null, Copy (f.Value));
 		EngineLoop.Reset ();
+		// Each launch draws the same lanes and traffic, so a test repeats exactly.
+		UnityEngine.Random.InitState (7);
 		HostRunner.Start ();
 	}
 
