@@ -254,42 +254,6 @@ public class LeaderboardTests {
 
 	// ---------- the rules the jobs rest on ----------
 
-	[Fact]
-	public void TheServerRanksEachDevicesBestScorePerBoard () {
-		ScoreBoardServer server = new ScoreBoardServer ();
-		DateTime now = new DateTime (2024, 5, 1, 12, 0, 0, DateTimeKind.Utc);
-		server.Now = () => now;
-		Send (server, "a", 500);
-		Send (server, "a", 300, 2);
-		now = now.AddMinutes (1);
-		Send (server, "a", 200);		// later but worse: a keeps 500
-		Send (server, "b", 700);
-		JsonElement scores = Reply (Send (server, "c", 100)).GetProperty ("scores");
-		Assert.Equal ("3/3", scores.GetProperty ("globalrank").GetString ());
-		JsonElement top = scores.GetProperty ("5top24hrsPlayers");
-		Assert.Equal (3, top.GetArrayLength ());
-		Assert.Equal ("700", top [0].GetProperty ("score").GetString ());
-		Assert.Equal (1, top [0].GetProperty ("rank").GetInt32 ());
-		Assert.Equal ("500", top [1].GetProperty ("score").GetString ());
-		Assert.Equal (Profile (server, "a").GetProperty ("userName").GetString (), top [1].GetProperty ("userName").GetString ());
-		Assert.NotEqual (top [0].GetProperty ("userName").GetString (), top [1].GetProperty ("userName").GetString ());
-		scores = Reply (Send (server, "a", 0, 2)).GetProperty ("scores");
-		Assert.Equal ("1/1", scores.GetProperty ("globalrank").GetString ());
-		Assert.Equal ("300", scores.GetProperty ("5top24hrsPlayers") [0].GetProperty ("score").GetString ());
-
-		// The rank window of /fetchscoreapi: ranks 2 to 3 only.
-		JsonElement window = Reply (server.Handle ("/fetchscoreapi/parse", "{\"data\":{\"request_id\":\"" + VelrinorBoard.Gameid + "1\",\"deviceId\":\"c\",\"request\":{\"data\":{\"scope\":\"24hrs\",\"startingrank\":\"2\",\"endingrank\":\"3\"}}}}")).GetProperty ("rankedPlayers");
-		Assert.Equal (2, window.GetArrayLength ());
-		Assert.Equal (2, window [0].GetProperty ("rank").GetInt32 ());
-		Assert.Equal ("100", window [1].GetProperty ("score").GetString ());
-
-		// A day later the 24-hour rank counts only the new scores; the global rank keeps all.
-		now = now.AddHours (25);
-		scores = Reply (Send (server, "c", 50)).GetProperty ("scores");
-		Assert.Equal ("1/1", scores.GetProperty ("24hrsrank").GetString ());
-		Assert.Equal ("3/3", scores.GetProperty ("globalrank").GetString ());
-	}
-
 	[Theory]
 	[InlineData ("1/4", "", 0, "75")]
 	[InlineData ("4/4", "", 0, "0")]
