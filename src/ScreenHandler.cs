@@ -73,6 +73,7 @@ public class ScreenHandler : MonoBehaviour {
 					leaderboardScreen.editScreen.gameObject.SetActive (false);
 				} else {
 					Game.currentTab = 1;
+					EnableMainMenuScreen ();
 				}
 			}
 			else if (Game.isHomeScreenVisible && Game.currentTab == 1) {

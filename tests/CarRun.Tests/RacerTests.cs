@@ -47,7 +47,11 @@ public class RacerTests {
 			look = game.Run ("click MenuScreenScript BtnLeaderboardScreen", "frames 2", "look");
 			Assert.Equal (4, Game.currentTab);
 			Assert.Contains ("  LeaderboardScreen\n", Panels (look));
-			look = game.Run ("click LeaderboardScreen OnBackButtonPressed", "frames 2", "look");
+			Assert.DoesNotContain ("MenuScreenScript", Panels (look));
+			look = game.Run ("key Escape", "look");
+			Assert.Contains ("  MenuScreenScript\n", Panels (look));
+			Assert.DoesNotContain ("LeaderboardScreen", Panels (look));
+			look = game.Run ("click MenuScreenScript BtnLeaderboardScreen", "frames 2", "click LeaderboardScreen OnBackButtonPressed", "frames 2", "look");
 			Assert.Equal (1, Game.currentTab);
 			Assert.Contains ("  CarTab\n", Panels (look));
 			Assert.DoesNotContain ("LeaderboardScreen", Panels (look));
