@@ -236,7 +236,7 @@ public static class GameScene {
 		Btn (levels, "OnBackButtonPressed", "Back");
 		sh.levelSelectionScreen = levels;
 
-		// The racer's home tabs (HomeNativeScreen opens them) with their buttons.
+		// The racer's home tabs (HomeNativeScreen opens them) with their buttons, and the tab bar.
 		re.carTab = Obj ("CarTab", canvas, false);
 		re.homeScreenCarTabLeftArrowButton = Btn (re, "BtnCarLeft", "<", re.carTab.transform);
 		re.homeScreenCarTabRightArrowButton = Btn (re, "BtnCarRight", ">", re.carTab.transform);
@@ -259,6 +259,10 @@ public static class GameScene {
 		re.homeScreenSettingRateNowButton = Btn (re, "BtnRate", "Rate", re.settingTab.transform);
 		re.homeScreenSettingMoreGamesButton = Btn (re, "BtnMoreGames", "More Games", re.settingTab.transform);
 		re.homeScreenSettingFacebookLikeButton = Btn (re, "BtnFacebook", "Like", re.settingTab.transform);
+		re.tabBar = Obj ("TabBar", canvas, true);
+		string[] tabs = { "Car", "Map", "Store", "Rank", "Settings" };
+		for (int i = 0; i < tabs.Length; i++)
+			Btn (re, "BtnTab" + (i + 1), tabs [i], re.tabBar.transform);
 
 		Audio ();
 		new GameObject ("ScoreVelrinorManager").AddComponent<ScoreVelrinorManager> ();

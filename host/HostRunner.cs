@@ -71,10 +71,6 @@ public static class HostRunner {
 				Input.SetKey (Key (a [1]), false);
 				Frames (1);
 				return string.Empty;
-			case "hold":
-			case "release":
-				Input.SetKey (Key (a [1]), a [0] == "hold");
-				return string.Empty;
 			case "tilt":
 				Input.SetAcceleration (new Vector3 (float.Parse (a [1], CultureInfo.InvariantCulture), 0, 0));
 				return string.Empty;

@@ -174,6 +174,8 @@ public class GameManager : MonoBehaviour
 
 	internal void PauseGame()
 	{
+		canEvaluate = false;
+		HudScreen.instance.resumeTimeLabel.gameObject.SetActive(false);
 		ScreenHandler.instance.EnablePauseSceen();
 		if (Game.lastState != GameState.Ready)
 		{

@@ -1,13 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// The lane runner's one button: a touch, a mouse press or Space.
+/// The lane runner's one button: a touch or a mouse press.
 /// </summary>
 public static class InputController {
 	/// <summary>True only in the frame the press starts.</summary>
 	public static bool UserButtonPressedDown {
 		get {
-			return Input.GetMouseButtonDown (0) || Input.GetKeyDown (KeyCode.Space)
+			return Input.GetMouseButtonDown (0)
 				|| (Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Began);
 		}
 	}
@@ -15,7 +15,7 @@ public static class InputController {
 	/// <summary>True while the press is held.</summary>
 	public static bool UserButtonPressedContinous {
 		get {
-			return Input.GetMouseButton (0) || Input.GetKey (KeyCode.Space)
+			return Input.GetMouseButton (0)
 				|| (Input.touchCount > 0 && Input.GetTouch (0).phase != TouchPhase.Ended && Input.GetTouch (0).phase != TouchPhase.Canceled);
 		}
 	}

@@ -51,6 +51,7 @@ public class LevelSelectionScript : MonoBehaviour {
 
 		ScreenHandler.instance.EnableLoadingScreen ();
 		SceneManager.LoadScene ("Gameplay", LoadSceneMode.Single);
+		Game.SetState (GameState.Restart);
 		AudioManager.instance.button.Play ();
 		Resources.UnloadUnusedAssets ();
 	}

@@ -33,6 +33,8 @@ public class RenderingEngine : MonoBehaviour {
 	public GameObject storeTab;
 	public GameObject settingTab;
 	public GameObject rankTab;
+	/// <summary>The home screen's tab buttons (BtnTab1..5).</summary>
+	public GameObject tabBar;
 
 	public GameObject homeScreenCarTabLeftArrowButton;
 	public GameObject homeScreenCarTabRightArrowButton;
@@ -87,6 +89,8 @@ public class RenderingEngine : MonoBehaviour {
 		// Settings are loaded by now (ScreenHandler.Awake).
 		if (Game.isHomeScreenVisible)
 			CreateController ();
+		else
+			HideTabs ();		// a lane run starts at once
 	}
 
 	void Update () {
@@ -143,20 +147,7 @@ public class RenderingEngine : MonoBehaviour {
 		else if (Input.GetMouseButton (0) && p != lastPointer)
 			game.OnFingerMove (lastPointer.x, lastPointer.y, p.x, p.y);
 		lastPointer = p;
-
-		// Keyboard: Up is the accelerator, Down or Space the horn, Left/Right full tilt.
-		if (Input.GetKeyDown (KeyCode.UpArrow))
-			game.OnFingerDown (437.5f, 90);
-		if (Input.GetKeyUp (KeyCode.UpArrow))
-			game.OnFingerUp (437.5f, 90);
-		if (Input.GetKeyDown (KeyCode.DownArrow) || Input.GetKeyDown (KeyCode.Space))
-			game.OnFingerDown (437.5f, 180);
-		float tilt = Input.acceleration.x;
-		if (Input.GetKey (KeyCode.LeftArrow))
-			tilt = -1;
-		else if (Input.GetKey (KeyCode.RightArrow))
-			tilt = 1;
-		game.OnYTilt (tilt);
+		game.OnYTilt (Input.acceleration.x);
 	}
 
 	void ResetCamera () {
@@ -181,9 +172,13 @@ public class RenderingEngine : MonoBehaviour {
 		storeTab.SetActive (false);
 		settingTab.SetActive (false);
 		rankTab.SetActive (false);
+		tabBar.SetActive (false);
 	}
 
 	void StartRace () {
+		ScreenHandler sh = ScreenHandler.instance;
+		if (!sh.mainMenuScreen.gameObject.activeSelf || sh.quitGameScreen.gameObject.activeSelf || sh.popupScreen.gameObject.activeSelf)
+			return;			// another menu screen or a dialog is open
 		int car = Game.currentCar;
 		if ((car <= 9 && Game.total_flag () < Game.carStarsRequired [car]) || (car == 10 && !Game.car1) || (car == 11 && !Game.car2)
 			|| Game.total_flag () < Game.mapStarsRequired [Game.currentMap])
@@ -201,7 +196,7 @@ public class RenderingEngine : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Called by the race once its end has played: records and saves it, then opens the game-over
+	/// Called by the race once its end has played: records and saves its stars and best, then opens the game-over
 	/// screen with the leaderboard over it (its OnEnable submits the miles; its ButtonMainMenu
 	/// leads home).
 	/// </summary>
@@ -209,8 +204,6 @@ public class RenderingEngine : MonoBehaviour {
 		Common.starsCollected [Game.currentMap] = Mathf.Max (Common.starsCollected [Game.currentMap], Game.currentStars);
 		Common.SaveStars ();
 		Game.bestScore = Mathf.Max (Game.bestScore, Game.currentScore);
-		Game.gamesPlayed++;
-		Game.SaveGamesPlayed ();
 		Game.SaveGameSettings ();
 		Game.SetState (GameState.GameOver);
 		ScreenHandler.instance.EnableGameoverSceen ();

@@ -39,8 +39,6 @@ namespace UnityEngine
 		static Vector2 s_Pointer, s_PrevPointer;
 		static HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
 		static HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
-		static HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
-		static string s_InputString = "";
 
 		// ---- host API ----
 		// Mouse button 0 and touch 0.
@@ -69,20 +67,8 @@ namespace UnityEngine
 			s_Pointer = s_HostPointer;
 			HashSet<KeyCode> held = new HashSet<KeyCode>(s_HostKeys);
 			s_Down = new HashSet<KeyCode>();
-			s_Up = new HashSet<KeyCode>();
 			foreach (KeyCode k in held) if (!s_Held.Contains(k)) s_Down.Add(k);
-			foreach (KeyCode k in s_Held) if (!held.Contains(k)) s_Up.Add(k);
 			s_Held = held;
-			string typed = "";
-			foreach (KeyCode k in s_Down)
-			{
-				if (k >= KeyCode.A && k <= KeyCode.Z) typed += (char)k;
-				else if (k >= KeyCode.Alpha0 && k <= KeyCode.Alpha9) typed += (char)k;
-				else if (k == KeyCode.Space) typed += " ";
-				else if (k == KeyCode.Backspace) typed += "\b";
-				else if (k == KeyCode.Return || k == KeyCode.KeypadEnter) typed += "\n";
-			}
-			s_InputString = typed;
 		}
 
 		internal static void ResetState()
@@ -95,8 +81,6 @@ namespace UnityEngine
 			s_Pointer = s_PrevPointer = Vector2.zero;
 			s_Held = new HashSet<KeyCode>();
 			s_Down = new HashSet<KeyCode>();
-			s_Up = new HashSet<KeyCode>();
-			s_InputString = "";
 		}
 
 		// ---- Unity API ----
@@ -133,22 +117,10 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return button == 0 && s_Pressed && !s_PrevPressed; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && !s_Pressed && s_PrevPressed; }
 
-		public static bool GetKey(KeyCode key)
-		{
-			if (key == KeyCode.Mouse0) return GetMouseButton(0);
-			return s_Held.Contains(key);
-		}
-
 		public static bool GetKeyDown(KeyCode key)
 		{
 			if (key == KeyCode.Mouse0) return GetMouseButtonDown(0);
 			return s_Down.Contains(key);
-		}
-
-		public static bool GetKeyUp(KeyCode key)
-		{
-			if (key == KeyCode.Mouse0) return GetMouseButtonUp(0);
-			return s_Up.Contains(key);
 		}
 	}
 

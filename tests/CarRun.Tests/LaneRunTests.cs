@@ -56,6 +56,7 @@ public class LaneRunTests {
 			string look = game.Run ("click MenuScreenScript BtnPlayGame", "frames 2", "look");
 			Assert.Contains ("  HudScreen\n", look);
 			Assert.DoesNotContain ("  MenuScreenScript\n", look);
+			Assert.DoesNotContain ("TabBar", look);
 			Assert.Equal (1, PlayerMoveX.GameStatus);
 			Assert.Equal (GameState.Running, Game.gameState);
 			Assert.False (Game.isHomeScreenVisible);
@@ -354,6 +355,16 @@ public class LaneRunTests {
 			Assert.False (TestGame.Active ("PauseScreen"));
 			Assert.Equal (1f, Time.timeScale);
 			Assert.Equal (GameScreens.Play, Game.currentScreen);
+			// A pause within the countdown holds: the countdown stops and nothing moves.
+			game.Run ("key Escape", "key Escape", "wait 0.3", "key Escape");
+			int score = ScoreVelrinorManager.instance.score;
+			x = player.transform.position.x;
+			look = game.Run ("wait 4", "look");
+			Assert.Contains ("  PauseScreen\n", look);
+			Assert.False (hud.resumeTimeLabel.gameObject.activeSelf);
+			Assert.Equal (0f, Time.timeScale);
+			Assert.Equal (score, ScoreVelrinorManager.instance.score);
+			Assert.Equal (x, player.transform.position.x);
 		}
 	}
 

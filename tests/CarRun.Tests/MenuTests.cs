@@ -151,8 +151,11 @@ public class MenuTests {
 			look = game.Run ("click LevelSelectionScript BtnPlayGame", "frames 5", "look");
 			Assert.Equal ("Gameplay", UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name);
 			Assert.True (before == null);		// the scene was loaded again
-			Assert.Contains ("MenuScreenScript", Panels (look));
+			Assert.Contains ("HudScreen", Panels (look));		// a run begins in the new scene
+			Assert.DoesNotContain ("MenuScreenScript", Panels (look));
 			Assert.DoesNotContain ("LoadingScreen", Panels (look));
+			Assert.DoesNotContain ("TabBar", Panels (look));
+			Assert.Equal (1, PlayerMoveX.GameStatus);
 		}
 	}
 

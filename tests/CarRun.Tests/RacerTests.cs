@@ -29,6 +29,8 @@ public class RacerTests {
 		using (TestGame game = new TestGame ()) {
 			string look = game.Run ("frames 30", "look");
 			Assert.Contains ("  CarTab\n", Panels (look));
+			Assert.Contains ("  TabBar\n", Panels (look));
+			Assert.Contains ("  BtnTab1: Car\n  BtnTab2: Map\n  BtnTab3: Store\n  BtnTab4: Rank\n  BtnTab5: Settings\n", look);
 			Assert.Contains ("RacerText12: Miles: 0.00", look);
 			Assert.Contains ("RacerText13: Best: 0.00", look);
 			Assert.Contains ("RacerText14: 0", look);
@@ -90,7 +92,13 @@ public class RacerTests {
 			game.Run (Camera + "BtnBuyCar", "tap 400 90");
 			Assert.True (Game.isHomeScreenVisible);
 			UnityPurchasing.TestApprovePurchases = true;
-			game.Run (Camera + "BtnBuyCar", "tap 400 90");
+			game.Run (Camera + "BtnBuyCar");
+			// No race starts under the quit dialog or another menu screen.
+			game.Run ("key Escape", "tap 400 90");
+			Assert.True (TestGame.Active ("GameQuitScreen") && Game.isHomeScreenVisible);
+			game.Run ("click GameQuitScreen BtnNo", "click MenuScreenScript BtnStoreScreen", "tap 400 90");
+			Assert.True (Game.isHomeScreenVisible);
+			game.Run ("click StoreScreenScript OnBackButtonPressed", "tap 400 90");
 			Assert.True (Game.car1);
 			Assert.False (Game.isHomeScreenVisible);
 		}
@@ -143,6 +151,7 @@ public class RacerTests {
 			Assert.True (race.blocksBroken);
 			Assert.True (race.cars [0].z > copZ && race.copDistance > 0);
 			Assert.Contains ("RacerText1: 0", look);
+			Assert.DoesNotContain ("TabBar", Panels (look));
 			float miles = float.Parse (look.Split ("RacerText0: ") [1].Split ('\n') [0]);
 			look = game.Run ("wait 1", "look");
 			Assert.True (float.Parse (look.Split ("RacerText0: ") [1].Split ('\n') [0]) > miles);
@@ -361,7 +370,7 @@ public class RacerTests {
 			string look = game.Run ("frames 30", "look");
 			Assert.Equal (new[] { 0, 4, 0 }, Common.starsCollected);
 			Assert.Equal (2.5f, Game.bestScore);
-			Assert.Equal (2, Game.gamesPlayed);
+			Assert.Equal (0, Game.gamesPlayed);		// the lane run's count
 			Assert.Contains ("RacerText13: Best: 2.50", look);
 			Assert.Contains ("RacerText14: 4", look);
 		}
