@@ -13,7 +13,7 @@ public class VelrinorBoard : MonoBehaviour
 
     public static string Gameid = "YOUR_GAME_ID";
 
-    public static string baseUrl = "http://scores.example/board";
+    public static string baseUrl = "https://scores.example/board";
     public static int maxPlayerIndex = -1;
     public static int minPlayerIndex = 0;
     
@@ -58,7 +58,7 @@ public class VelrinorBoard : MonoBehaviour
         calledInitStart = true;
         var OS = Environment.OSVersion.Version.ToString();
 
-        string postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + (leaderBoard + 1) + "\", \"device_info\":{ \"os\":\"wp\", \"osversion\": \"" + OS + "\",\"model\":\"GT-I9300\", \"isemulator\": false, \"gameversion\": \"1.0\", \"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" }, \"request\": { \"type\": \"check device Id\" } }}";
+        string postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + (leaderBoard + 1) + "\", \"device_info\":{ \"os\":\"wp\", \"osversion\": \"" + OS + "\",\"model\":\"GT-I9300\", \"isemulator\": false, \"gameversion\": \"1.0\", \"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" }, \"request\": { \"type\": \"check device Id\" } }}";
         WWWForm form = new WWWForm();
         form.AddField("request", postData);
         WWW www = new WWW(MethodName, form);
@@ -90,7 +90,7 @@ public class VelrinorBoard : MonoBehaviour
                     if (!sentHighScoreToServer)
                     {
                         currentScore = bestScore;
-                        SubmitScore(null, currentScore + 1, 0);
+                        SubmitScore(null, currentScore, 0);
                         sentHighScoreToServer = true;
                     }
                 }
@@ -131,7 +131,7 @@ public class VelrinorBoard : MonoBehaviour
 
     IEnumerator startSubmitScore(string MethodName)
     {
-        string postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + (leaderBoard + 1) + "\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"update and send score\", \"data\":{ \"score\":\"" + (int)currentScore + "\" } } }}";
+        string postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + (leaderBoard + 1) + "\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"update and send score\", \"data\":{ \"score\":\"" + (int)currentScore + "\" } } }}";
 
         WWWForm form = new WWWForm();
         form.AddField("request", postData);
@@ -334,7 +334,7 @@ public class VelrinorBoard : MonoBehaviour
 
     IEnumerator startFetchScore(string MethodName)
     {
-        string postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + (leaderBoard + 1) + "\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"fetch Scores And Ranks\" } }}";
+        string postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + (leaderBoard + 1) + "\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"fetch Scores And Ranks\" } }}";
 
         WWWForm form = new WWWForm();
         form.AddField("request", postData);
@@ -380,6 +380,7 @@ public class VelrinorBoard : MonoBehaviour
                             if (PlayerName.Equals(dataResponse.scores.top24hrsPlayers.ElementAt(i).userName))
                             {
                                 leaderboardScreen.globalEntries[i].playerName.text = "Me";
+                                PlayerIndex = i;
                             }
                             else
                             {
@@ -456,7 +457,7 @@ public class VelrinorBoard : MonoBehaviour
 
     IEnumerator startFetchNextScore(string MethodName)
     {
-        string postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + (leaderBoard + 1) + "\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"fetch scores\", \"data\":{ \"scope\":\"24hrs\" , \"startingrank\":\"" + minrank + "\",\"endingrank\":\"" + maxrank + "\"} } }}";
+        string postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + (leaderBoard + 1) + "\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"fetch scores\", \"data\":{ \"scope\":\"24hrs\" , \"startingrank\":\"" + minrank + "\",\"endingrank\":\"" + maxrank + "\"} } }}";
 
         WWWForm form = new WWWForm();
         form.AddField("request", postData);
@@ -549,11 +550,11 @@ public class VelrinorBoard : MonoBehaviour
 
         if (EmailId.Contains("@"))
         {
-            request = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + "1\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"update userProfile\", \"data\":{ \"userName\":\"" + JsonEscape(PlayerName) + "\",\"email\":[\"" + JsonEscape(EmailId) + "\"] } } }}";
+            request = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + "1\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"update userProfile\", \"data\":{ \"userName\":\"" + JsonEscape(PlayerName) + "\",\"email\":[\"" + JsonEscape(EmailId) + "\"] } } }}";
         }
         else
         {
-            request = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + "1\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"update userProfile\", \"data\":{ \"userName\":\"" + JsonEscape(PlayerName) + "\" } } }}";
+            request = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + "1\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"update userProfile\", \"data\":{ \"userName\":\"" + JsonEscape(PlayerName) + "\" } } }}";
         }
 
         WWWForm form = new WWWForm();

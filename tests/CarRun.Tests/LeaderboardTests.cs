@@ -79,7 +79,7 @@ public class LeaderboardTests {
 					game.Run ("frames 1");
 				Assert.Equal (GameState.GameOver, Game.gameState);
 				int score = ScoreVelrinorManager.instance.score;
-				Assert.True (score > 1);		// above the 1.00 the first contact sent
+				Assert.True (score > 1);		// above low1 and low2's 0.01
 				Assert.True (WaitFor (game, () => Text ("GlobalScore1") == score + ".00"));
 				Assert.Equal ("2", Text ("GlobalRank1"));
 				Assert.Equal ("Me", Text ("GlobalName1"));
@@ -111,7 +111,7 @@ public class LeaderboardTests {
 				Assert.Equal (4, Game.currentTab);
 				Assert.Contains ("GlobalName0: Player1", look);
 				Assert.Contains ("GlobalScore0: 50.00", look);
-				Assert.Contains ("GlobalScore1: 1.00", look);
+				Assert.Contains ("GlobalScore1: 0.00", look);
 				Assert.Contains ("RankText: 2/2", look);
 
 				game.Run ("click LeaderboardScreen ToggleChasePursuitLeaderboard");
@@ -137,7 +137,7 @@ public class LeaderboardTests {
 			for (int i = 1; i <= 7; i++)
 				Send (server, "other" + i, i * 1000);
 			using (TestGame game = new TestGame (server.Url)) {
-				// The first contact sends 1.00: rank 8 of 8.
+				// The first contact sends my best, 0.00: rank 8 of 8.
 				Assert.True (WaitFor (game, () => Text ("GlobalRank4") == "8/8"));
 				Send (server, "other8", 8000);		// someone passes me: rank 9 of 9
 				game.Run ("click Main Camera BtnTab4");
@@ -188,11 +188,10 @@ public class LeaderboardTests {
 				Assert.Equal ("ace@example.com", Profile (server, device).GetProperty ("email") [0].GetString ());
 
 				// The next fetch: the server's rows carry the new name, which is mine ("Me").
+				TestGame.Find<Text> ("GlobalName0").text = string.Empty;
 				game.Run ("click LeaderboardScreen ToggleChasePursuitLeaderboard");
-				Assert.True (WaitFor (game, () => Text ("GlobalScore0") == "0.00"));
-				game.Run ("click LeaderboardScreen ToggleChasePursuitLeaderboard");
-				Assert.True (WaitFor (game, () => Text ("GlobalScore0") == "1.00"));
-				Assert.Equal ("Me", Text ("GlobalName0"));
+				Assert.True (WaitFor (game, () => Text ("GlobalName0") == "Me"));
+				Assert.Equal ("0.00", Text ("GlobalScore0"));
 				Assert.Contains ("\"userName\":\"Ace\"", Send (server, "other", 1));
 			}
 		} finally {
@@ -266,6 +265,25 @@ public class LeaderboardTests {
 			VelrinorBoard.instance.leaderBoard = board;
 			GameoverScreen.updatePercentage (ScreenHandler.instance.userMessageLabel);
 			Assert.Equal ("You are better than " + percent + "% of players", ScreenHandler.instance.userMessageLabel.text);
+		}
+	}
+
+	[Fact]
+	public void FetchingTheTopRowsWithMineAmongThemKeepsTheFifth () {
+		ScoreBoardServer server = StartServer ();
+		try {
+			using (TestGame game = new TestGame (server.Url)) {
+				Assert.True (WaitFor (game, () => Text ("GlobalName0") == "Me"));	// my 0.00 is on the board
+				for (int i = 1; i <= 4; i++)
+					Send (server, "later" + i, 0);
+				VelrinorBoard.instance.fetchScore (ScreenHandler.instance.leaderboardScreen.GetComponent<LeaderboardScreen> (), 0);
+				Assert.True (WaitFor (game, () => Text ("GlobalRank4") != string.Empty));
+				Assert.Equal ("Me", Text ("GlobalName0"));
+				Assert.Equal ("5", Text ("GlobalRank4"));
+				Assert.Equal ("Player5", Text ("GlobalName4"));
+			}
+		} finally {
+			server.Stop ();
 		}
 	}
 
