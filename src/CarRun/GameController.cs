@@ -373,7 +373,7 @@ namespace CarRun
 			ActualMaxSpeed					= maxSpeed;
 			// copBackingCounter: frames the cop trails before the chase starts. The tutorial gets
 			// 300; the home screen 0.
-			copBackingCounter				= Game.isHomeScreenVisible ? (Game.tutorialOn ? 300 : 0) : 200;
+			copBackingCounter				= Game.isHomeScreenVisible ? 0 : (Game.tutorialOn ? 300 : 200);
 			copLightCounter					= 0;
 			loopsCompleted					= 0;
 			fuelEmptyCounter				= 0;
@@ -1466,11 +1466,11 @@ namespace CarRun
 				}
 				
 				SegmentType findSegType;
-				// A car is looked up again only once it has passed the end of its cached segment.
-				// If it is still within the next segment, that one is taken directly instead of
-				// calling findSegment. Car 0, the cop, is always looked up in full because it can
-				// move more than one segment in a frame.
-				if (car.segmentIndex*segmentLength + segmentLength <= car.z || n==0) {
+				// A car is looked up again only once it has passed the end of its cached segment or
+				// wrapped back to the track start. If it is still within the next segment, that one
+				// is taken directly instead of calling findSegment. Car 0, the cop, is always looked
+				// up in full because it can move more than one segment in a frame.
+				if (car.segmentIndex*segmentLength + segmentLength <= car.z || car.z < car.segmentIndex*segmentLength || n==0) {
 					//Optimization
 					if (car.segmentIndex*segmentLength + (2*segmentLength) >= car.z && n!=0) {
 						findSegType			= segments[(car.segmentIndex+1)%segmentCount];
@@ -1612,7 +1612,7 @@ namespace CarRun
 				SegmentType newSegType;
 				// The same cached-segment shortcut is used after the move, so segmentIndex and
 				// percent always refer to the segment the car is in now.
-				if (n==0 || car.segmentIndex*segmentLength + segmentLength <= car.z) {
+				if (n==0 || car.segmentIndex*segmentLength + segmentLength <= car.z || car.z < car.segmentIndex*segmentLength) {
 					//Optimization
 					if (car.segmentIndex*segmentLength + (2*segmentLength) >= car.z && n!=0) {
 						newSegType			= segments[(car.segmentIndex+1)%segmentCount];

@@ -713,12 +713,11 @@ namespace CarRun
 			
 			//start button hand held rotating tire
 			float tempRot=15;
-			float step=(0.25f);			
+			float step=(2f);			
 
 			// The four windows cover counters 20 to 39; outside them the tilt stays at 15 degrees.
-			// With step 0.25 the offset moves 0.25 to 1.25 degrees, so the first window gives
-			// 15.25 to 16.25 and the second starts at 25-0.25 = 24.75, which jumps rather than
-			// continuing.
+			// With step 2 the tilt swings 17 to 25, 23 to 15, 13 to 5 and 7 to 15, each window
+			// continuing where the last one ended.
 			if(renderAnimCounter>=20 && renderAnimCounter<25){
 				tempRot=15+step*(renderAnimCounter-19);
 			}

@@ -47,8 +47,8 @@ namespace CarRun
         private Vector3 vectorTranslate = Vector3.zero;
         private Vector3 vectorScale = Vector3.zero;
 
-        public Mesh[] grassMesh = new Mesh[1];
-        public Mesh[] roadMesh = new Mesh[1];
+        public Mesh[] grassMesh = new Mesh[60];
+        public Mesh[] roadMesh = new Mesh[60];
         public Mesh[] polygon1Mesh = new Mesh[1];
         public Mesh[] polygon2Mesh = new Mesh[1];
         public Mesh[] fogMesh = new Mesh[1];
@@ -360,7 +360,7 @@ namespace CarRun
                 grassMesh[baseIndex].vertices = verticesdup; // assign the array of vertices to the 'mesh'
                 grassMesh[baseIndex].uv = uvsdup;
 
-                RenderingEngine.rdrEngine.setMaterialPass(-1);
+                RenderingEngine.rdrEngine.setMaterialPass(5);
                 Graphics.DrawMeshNow(grassMesh[baseIndex], Vector3.zero, Quaternion.identity);
             }
             else
@@ -752,7 +752,7 @@ namespace CarRun
             texCoords[6] = sourceW / textureWidth;
             texCoords[7] = sourceY / textureHeight;
 
-            float increasedPower = consumed != 0 ? (1 - (consumed / 10)) * 2  : 1;
+            float increasedPower = consumed != 0 ? (1 - (consumed / 10f)) * 2  : 1;
 
             vectorRotate.x = 0;
             vectorRotate.y = rotation1;

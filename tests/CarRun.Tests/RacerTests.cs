@@ -161,6 +161,9 @@ public class RacerTests {
 			Assert.DoesNotContain ("  horn\n", look);
 			look = game.Run ("up", "frames 1", "tap 100 200", "look");
 			Assert.Contains ("  horn\n", look);
+			// The mesh path draws the road of every segment in view too.
+			RenderingEngine.rdrEngine.openglON = false;
+			look = game.Run ("frames 2", "look");
 			Assert.Contains ("exceptions: 0", look);
 		}
 	}
@@ -179,6 +182,8 @@ public class RacerTests {
 			Assert.True (race.currentMiles > 1.1f);
 			Assert.Equal (race.currentMiles, Game.bestScore);
 			Assert.Equal (1, Common.starsCollected [0]);
+			// Traffic that drove past the track's end is placed in the segment it reached.
+			Assert.All (race.cars, c => Assert.InRange (c.percent, 0f, 1f));
 
 			look = game.Run ("up", "click LeaderboardScreen ButtonMainMenu", "frames 3", "look");
 			Assert.True (Game.isHomeScreenVisible);
@@ -317,6 +322,9 @@ public class RacerTests {
 			race.coinsCollected += 100;
 			game.Run ("frames 1");
 			Assert.Equal ((int)Common.carProperties [0, 3], race.coinsLeft);
+			// A collected coin's scale follows its count: (1 - 5 / 10) * 2 at 5.
+			GameController.RenderInst.drawImageCoin (6, 0, 0, 64, 64, 100, 100, 10, 10, 0, 5);
+			Assert.Equal (1f, ((UnityEngine.Matrix4x4)typeof (UnityEngine.GL).GetField ("s_Modelview", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue (null)) [0, 0], 4);
 
 			race.coinsCollected = -1000;
 			game.Run ("frames 2");
