@@ -35,11 +35,11 @@ public class ScreenHandler : MonoBehaviour {
 	}
 	public PopupScreen popupScreen;
 	void Start(){
-		// AudioManager.instance is used without a null check in the else branch.
+		// Without an AudioManager in the scene no music is started.
 		if (AudioManager.instance != null && Game.isHomeScreenVisible) {
 			AudioManager.instance.UnmuteMuteGamePlay ();
 			if(ScoresDemo.loginFunctionCalled) AudioManager.instance.PlayMainMenuSTK ();
-		} else {
+		} else if (AudioManager.instance != null) {
 			AudioManager.instance.PlayGameplaySTK ();
 		}
 	}

@@ -365,6 +365,13 @@ public class LaneRunTests {
 			Assert.Equal (0f, Time.timeScale);
 			Assert.Equal (score, ScoreVelrinorManager.instance.score);
 			Assert.Equal (x, player.transform.position.x);
+			// Losing focus within the countdown holds too; the resume button counts down again.
+			game.Run ("key Escape", "wait 0.3");
+			EngineLoop.SendToAll ("OnApplicationFocus", false);
+			Assert.Contains ("  PauseScreen\n", game.Run ("wait 4", "look"));
+			Assert.Equal (0f, Time.timeScale);
+			game.Run ("click PauseScreen BtnResume", "wait 2.1");
+			Assert.Equal (1f, Time.timeScale);
 		}
 	}
 
