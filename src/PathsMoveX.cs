@@ -145,6 +145,7 @@ public class PathsMoveX : MonoBehaviour
 		onlyMovingObstacle = false;
 
 		speed = Random.Range (0, (maxspeed - minspeed) * 100) / 100f + minspeed;
+		actualSpeed=speed;
 
 
 		// Every fifth lane has a one in three chance to carry only a moving obstacle, which turns

@@ -262,6 +262,7 @@ public class PlayerMoveX : MonoBehaviour {
 	{
 		GameStatus = 1;
 		moveCounter = 0;
+		deathCounter = 0;
 		dashOn = false;
 		dashStopCounter = 0;
 		shieldOn = 0;

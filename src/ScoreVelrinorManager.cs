@@ -68,7 +68,7 @@ public class ScoreVelrinorManager : MonoBehaviour
 		score += value;
 		HudScreen.instance.scoreLabel.text = score.ToString();
 		HudScreen.instance.scoreTextMesh.text = score.ToString();
-		if (Game.highScore > 0 && Game.highScore > score - value && Game.highScore < score)
+		if (Game.highScore > 0 && Game.highScore >= score - value && Game.highScore < score)
 		{
 			HudScreen.instance.ActivateBestScoreEffect();
 			AudioManager.instance.skid_long.Play();

@@ -56,7 +56,9 @@ public class UIPingPongEffect : MonoBehaviour
 		}
 		else
 		{
-			transform.localScale	= Vector3.one;
+			transform.localPosition = new Vector3(xAxis ? startPosition.x : transform.localPosition.x,
+			                                      yAxis ? startPosition.y : transform.localPosition.y,
+			                                      transform.localPosition.z);
 			ttt						= 0;
 		}
 	}

@@ -50,7 +50,9 @@ public class UITweenRotation : MonoBehaviour
 		}
 		else
 		{
-			transform.localScale	= Vector3.one;
+			transform.localEulerAngles  = new Vector3(transform.localEulerAngles.x,
+			                                          originalLocalEulerAngle,
+			                                          transform.localEulerAngles.z);
 			ttt						= 0;
 		}
 	}
