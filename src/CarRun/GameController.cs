@@ -637,21 +637,21 @@ namespace CarRun
 				// While the crash plays, smoke is added every other frame 600 units ahead of the
 				// cop's z, on the side set by the cop's steering.
 				if (cars.Count > 0 && gameOverCounter<470 && gameOverCounter%2==0) {
-					OtherCars playerHero = cars[0];
-					SegmentType heroSegment   = findSegment(playerHero.z + 600);
+					OtherCars cop = cars[0];
+					SegmentType copSegment   = findSegment(cop.z + 600);
 					bool fromLeft = true;
-					if (playerHero.steer < 0) {
+					if (cop.steer < 0) {
 						fromLeft				= false;
 					}
 					if (fromLeft)
 					{
-						addSegmentEffect(heroSegment.index, 3, playerHero.offset,		60, 70, 11, playerHero.z + 600);
-						addSegmentEffect(heroSegment.index, 3, playerHero.offset-0.1f,	60, 70, 11, playerHero.z + 600);
+						addSegmentEffect(copSegment.index, 3, cop.offset,		60, 70, 11, cop.z + 600);
+						addSegmentEffect(copSegment.index, 3, cop.offset-0.1f,	60, 70, 11, cop.z + 600);
 					}
 					else
 					{
-						addSegmentEffect(heroSegment.index, 3, playerHero.offset, 	60, 60, 11, playerHero.z + 600);
-						addSegmentEffect(heroSegment.index, 3, playerHero.offset+0.1f, 	60, 70, 11, playerHero.z + 600);
+						addSegmentEffect(copSegment.index, 3, cop.offset, 	60, 60, 11, cop.z + 600);
+						addSegmentEffect(copSegment.index, 3, cop.offset+0.1f, 	60, 70, 11, cop.z + 600);
 					}
 				}
 			}
@@ -763,8 +763,8 @@ namespace CarRun
 			// Stars are handed out in order. Each flag distance is in segments, so dividing by
 			// SEGMENTSPERMILE gives miles. The loop stops at the first flag not yet reached.
 			for (int loop = currentStars; loop < Common.MAX_FLAGS_PER_MAP; loop++) {
-				if ((Common.flagsDistances[(int)Game.currentMap, (int)loop]/Common.SEGMENTSPERMILE) <= currentMiles) {
-					currentStars				= (int)loop+1;
+				if ((Common.flagsDistances[Game.currentMap, loop]/Common.SEGMENTSPERMILE) <= currentMiles) {
+					currentStars				= loop+1;
 				} else {
 					break;
 				}
@@ -2269,15 +2269,15 @@ namespace CarRun
 						initialBlocks.counter++;
 						SegmentType currSegment	= findSegment(initialBlocks.z);
 						if (currSegment.index!=prevSegment.index) {
-							int carPos			= -1;
+							int blockPos			= -1;
 							for (int p=0; p<prevSegment.initialBlocksList.Count; p++) {
 								if (prevSegment.initialBlocksList[p].index==initialBlocks.index) {
-									carPos=p;
+									blockPos=p;
 									break;
 								}
 							}
-							if (carPos!=-1) {
-								prevSegment.initialBlocksList.RemoveAt(carPos);
+							if (blockPos!=-1) {
+								prevSegment.initialBlocksList.RemoveAt(blockPos);
 								currSegment.initialBlocksList.Add(initialBlocks);
 							}
 						}
@@ -2328,7 +2328,7 @@ namespace CarRun
 						if (cars.Count <= 0) {
 							continue;
 						}
-						OtherCars playerHero	= cars[0];
+						OtherCars cop	= cars[0];
 						Y						= (height/2)-(renderScale*UtilInst.interpolate(segment.p1.camera.y, segment.p2.camera.y, effectP) * height/2);
 					}
 					float X						= segment.p1.screen.x + (renderScale * (playerEffects.offset+offset) * roadWidth * width/2);
@@ -2442,11 +2442,11 @@ namespace CarRun
 								playerSnakeDrawn= true;
 						}
 						int carType					= car.type;
-						float randomValPositive		= 0f;
+						float copJitterY		= 0f;
 						if (car.type == 0) {
 							// The cop's sprite jitters vertically with an amount scaled by its
 							// speed ratio.
-							randomValPositive		= 0.6f*Common.rand.Next(100)/100f * car.speedCar/maxSpeed * resolution * UtilInst.randomChoice(arrRandom, 2);
+							copJitterY		= 0.6f*Common.rand.Next(100)/100f * car.speedCar/maxSpeed * resolution * UtilInst.randomChoice(arrRandom, 2);
 						}
 						float renderScale		= cameraDepth/(segment.p1.camera.z + (car.percent * segmentLength));
 						renderScale				= cameraDepth/(segment.p1.camera.z + (car.percent * segmentLength));
@@ -2454,16 +2454,16 @@ namespace CarRun
 						float Y					= (height/2)-(renderScale*UtilInst.interpolate(segment.p1.camera.y, segment.p2.camera.y, car.percent) * height/2);
 						
 						// The shake is scaled by 1/20 for most cars and by 1/90 for type 1.
-						float beyondProcess		= car.hitImpact/(car.type!=1 ? 20f : 90f);
+						float hitImpactValue		= car.hitImpact/(car.type!=1 ? 20f : 90f);
 						
 						// dist is 1 at the camera and falls toward 0 at the draw distance. It is
 						// used for fading.
 						float dist				= 1-((((segment.looped ? trackLength : 0) + segment.p1.world.z) + (car.percent * segmentLength)) - position)/(drawDistance*segmentLength);
 						RenderInst.spriteOtherCars(width, height, resolution, roadWidth, sprites,
-							carType, renderScale,X, Y+randomValPositive, -0.5f, -1, segment.clip, 
+							carType, renderScale,X, Y+copJitterY, -0.5f, -1, segment.clip, 
 							otherCarSizes[carType, 0], otherCarSizes[carType, 1], dist,
 							segment.curve, car.offset, playerSegment, car.steer, 
-							segment.p2.world.y - segment.p1.world.y, beyondProcess, car);
+							segment.p2.world.y - segment.p1.world.y, hitImpactValue, car);
 						if (!car.nextCarExist) {
 							break;
 						}
@@ -2626,8 +2626,8 @@ namespace CarRun
 							int removePos				= -1;
 							//Check Global Initial List
 							for (int pos=0; pos<initialBlocksList.Count; pos++) {
-								InitialBlocks tmpSeg	= initialBlocksList[pos];
-								if (tmpSeg.index == initialBlocks.index) {
+								InitialBlocks listedBlock	= initialBlocksList[pos];
+								if (listedBlock.index == initialBlocks.index) {
 									removePos			= pos;
 									break;
 								}
@@ -2750,7 +2750,7 @@ namespace CarRun
 
 		public SegmentType findSegment(float z)
 		{
-			return segments[findSegment1(z)];
+			return segments[findSegmentIndex(z)];
 		}
 		
 		/// <summary>
@@ -2758,7 +2758,7 @@ namespace CarRun
 		/// whole laps. For example, z = 1,000 with 400-unit segments gives index 2. z must not be
 		/// negative, because only values at or above segmentCount are wrapped.
 		/// </summary>
-		public int findSegment1(float z)
+		public int findSegmentIndex(float z)
 		{
 			int index						= (int) Math.Floor(z / segmentLength);
 			// Only the modulo wrap is done here, so any z within a few laps of the track maps
@@ -3009,9 +3009,9 @@ namespace CarRun
 					}
 					// The sharpest curve allowed grows with distance: 4 before 500 segments, 5
 					// before 700, then 6. Type 1 is raised to 2.
-					int hillumit				= segmentCount < 500 ? 4 : (segmentCount < 700 ? 5 : 6);
+					int maxCurveType				= segmentCount < 500 ? 4 : (segmentCount < 700 ? 5 : 6);
 
-					if (type>hillumit) {
+					if (type>maxCurveType) {
 						type					= 0;
 					}
 
@@ -3089,10 +3089,9 @@ namespace CarRun
 				float yLastEnd				= lastY();
 				float gentleIterates		= 10f;
 				for (int i=0; i<gentleIterates; i++) {
-					float add				= 0;
 					float changeHeight		= -yLastEnd/(gentleIterates*segmentLength);
 					float minIncrease		= 50;
-					addRoad(minIncrease, minIncrease, minIncrease, add, changeHeight); // Making straight road(s)
+					addRoad(minIncrease, minIncrease, minIncrease, 0, changeHeight); // Making straight road(s)
 				}
 			}
 			resetSprites();
@@ -3582,22 +3581,22 @@ namespace CarRun
 			else
 			{
 				int sceneType;
-				int del							= 0;
-				int del2						= 0;
+				int otherBlocks							= 0;
+				int forestBlocks						= 0;
 				for ( int n = 0; n < 25 && (n+1)*600 < segmentCount; n++ )
 				{
 					sceneType					= Common.rand.Next(2);
 
-					// del2 and del count the forest and other blocks. A type more than twice as
+					// forestBlocks and otherBlocks count the two kinds of block. A type more than twice as
 					// common as the other is switched, to keep the two balanced.
-					if (sceneType == 0 && del2 > del) {
-						if ((del2*0.5) > del) {
+					if (sceneType == 0 && forestBlocks > otherBlocks) {
+						if ((forestBlocks*0.5) > otherBlocks) {
 							sceneType			= 1;
 						} else {
 							sceneType			= Common.rand.Next(2);
 						}
-					} else if (sceneType == 1 && del2<del) {
-						if ((del*0.5) > del2) {
+					} else if (sceneType == 1 && forestBlocks<otherBlocks) {
+						if ((otherBlocks*0.5) > forestBlocks) {
 							sceneType			= 0;
 						} else {
 							sceneType			= Common.rand.Next(2);
@@ -3608,7 +3607,7 @@ namespace CarRun
 					{
 						// Scene #1
 						int scene				= Common.rand.Next(4) + Common.TYPE_TREE_1;
-						del2					+= 1;
+						forestBlocks					+= 1;
 
 						switch(scene)
 						{
@@ -3634,7 +3633,7 @@ namespace CarRun
 					{
 						// Scene #2
 						int scene				= Common.rand.Next(4) + Common.TYPE_TREE_1;
-						del						+= 1;
+						otherBlocks						+= 1;
 
 						switch(scene)
 						{
@@ -3662,23 +3661,23 @@ namespace CarRun
 				// placed 10 segments apart, each skipped 1 time in 5.
 				for (int i = 0; i < segmentCount; i += 100)
 				{
-					int rand					= (int)Common.rand.Next(6) + Common.TYPE_BILLBOARD_1;
-					if((int)rand<=(int)Common.TYPE_BILLBOARD_4)
+					int rand					= Common.rand.Next(6) + Common.TYPE_BILLBOARD_1;
+					if(rand<=Common.TYPE_BILLBOARD_4)
 					{
 						int randVal				= Common.rand.Next(10);
 						width					= (int)(Common.otherObjectsTextureCoordinates [rand, 2] * ((Common.otherObjectsTextureCoordinates [rand, 4] + (randVal))/100f));
 						height					= (int)(Common.otherObjectsTextureCoordinates [rand, 3] * ((Common.otherObjectsTextureCoordinates [rand, 4] + (randVal))/100f));
-						addSprite(i, (int)rand, Common.rand.Next(2) != 0 ? (-0.9f):(0.9f), width, height);
+						addSprite(i, rand, Common.rand.Next(2) != 0 ? (-0.9f):(0.9f), width, height);
 						
 						for (int j = 0; j < 7; j++) {
 							if (Common.rand.Next(5) == 0) {
 								continue;
 							}
-							rand					= (int)(Common.rand.Next(4) + Common.TYPE_BILLBOARD_1);
+							rand					= Common.rand.Next(4) + Common.TYPE_BILLBOARD_1;
 							randVal					= Common.rand.Next(10);
 							width					= (int)(Common.otherObjectsTextureCoordinates [rand, 2] * ((Common.otherObjectsTextureCoordinates [rand, 4] + (randVal))/100f));
 							height					= (int)(Common.otherObjectsTextureCoordinates [rand, 3] * ((Common.otherObjectsTextureCoordinates [rand, 4] + (randVal))/100f));
-							addSprite(i+j*10, (int)rand, Common.rand.Next(2) != 0 ? (-0.9f):(0.9f), width, height);
+							addSprite(i+j*10, rand, Common.rand.Next(2) != 0 ? (-0.9f):(0.9f), width, height);
 						}
 					}
 				}
@@ -3687,14 +3686,14 @@ namespace CarRun
 				// probability 3/5; the third type is swapped for the fourth.
 				for (int i = 5; i < segmentCount; i += 100)
 				{
-					int rand					= (int)Common.rand.Next(5) + Common.TYPE_SIGNBOARD_1;
-					if((int)rand<=(int)Common.TYPE_SIGNBOARD_3)
+					int rand					= Common.rand.Next(5) + Common.TYPE_SIGNBOARD_1;
+					if(rand<=Common.TYPE_SIGNBOARD_3)
 					{
-						rand					= ((int)Common.TYPE_SIGNBOARD_3==rand) ? Common.TYPE_SIGNBOARD_4 : rand;
+						rand					= (Common.TYPE_SIGNBOARD_3==rand) ? Common.TYPE_SIGNBOARD_4 : rand;
 						int randVal				= Common.rand.Next(10);
 						width 					= (int)(Common.otherObjectsTextureCoordinates [rand, 2] * ((Common.otherObjectsTextureCoordinates [rand, 4] + (randVal))/100f));
 						height 					= (int)(Common.otherObjectsTextureCoordinates [rand, 3] * ((Common.otherObjectsTextureCoordinates [rand, 4] + (randVal))/100f));
-						addSprite(i, (int)rand, Common.rand.Next(2) != 0 ? (-0.8f):(0.8f), width, height);
+						addSprite(i, rand, Common.rand.Next(2) != 0 ? (-0.8f):(0.8f), width, height);
 					}
 				}
 				
@@ -3720,9 +3719,9 @@ namespace CarRun
 				
 				// Only flags not yet earned on this map get a banner.
 				for (int loop = currentStars; loop < Common.MAX_FLAGS_PER_MAP; loop++) {
-					BannerSprites addBannerSprite	= addBanner((int)Common.flagsDistances[Game.currentMap, (int)loop]);
-					int bannerSegmentNumber			= ((int)(Common.flagsDistances[Game.currentMap, (int)loop]) % segmentCount);
-  					addBannerSprite.loop			= (int)(Common.flagsDistances[Game.currentMap, (int)loop]/segmentCount);
+					BannerSprites addBannerSprite	= addBanner((int)Common.flagsDistances[Game.currentMap, loop]);
+					int bannerSegmentNumber			= ((int)(Common.flagsDistances[Game.currentMap, loop]) % segmentCount);
+  					addBannerSprite.loop			= (int)(Common.flagsDistances[Game.currentMap, loop]/segmentCount);
 					addBannerSprite.starNumber		= loop+1;
 					addBannerSprite.type			= 0;
 					SegmentType segment				= segments[bannerSegmentNumber];
@@ -3770,8 +3769,8 @@ namespace CarRun
 					int bannerSegmentNumber			= sp%segmentCount;
 					addBannerSprite.loop			= sp/segmentCount;
 					for (int loop = currentStars; loop < Common.MAX_FLAGS_PER_MAP; loop++) {
-				    	if (sp < Common.flagsDistances[Game.currentMap, (int)loop]) {
-							addBannerSprite.starNumber		= (Common.flagsDistances[Game.currentMap, (int)loop]-sp)/Common.SEGMENTSPERMILE;
+				    	if (sp < Common.flagsDistances[Game.currentMap, loop]) {
+							addBannerSprite.starNumber		= (Common.flagsDistances[Game.currentMap, loop]-sp)/Common.SEGMENTSPERMILE;
 				    		break;
 				    	}
 					}
@@ -3794,7 +3793,7 @@ namespace CarRun
 				}
 			}
 
-			float my_y = 0;
+			float coinOffset = 0;
 			
 			if (Game.tutorialOn && !Game.isHomeScreenVisible) {
 				addCoin(101, 7, -0.5f, 40, 40);
@@ -3811,10 +3810,10 @@ namespace CarRun
 			// later, 11 on, 34 off.
 			for (int i = (Game.tutorialOn&&!Game.isHomeScreenVisible) ? 105 : 1; i < segmentCount; i++) {
 				if (i%10==0) {
-					my_y				= (Common.rand.Next(150) - 75)/100.0f;
+					coinOffset				= (Common.rand.Next(150) - 75)/100.0f;
 				}
 				
-				int partFactor			= (int)(75*i/segmentCount);
+				int partFactor			= 75*i/segmentCount;
 				
 				if (partFactor>25) {
 					partFactor			= 25;
@@ -3823,7 +3822,7 @@ namespace CarRun
 					continue;
 				}
 
-				addCoin(i, 7, my_y, 40, 40);
+				addCoin(i, 7, coinOffset, 40, 40);
 			}
 		}
 		}
@@ -3842,8 +3841,8 @@ namespace CarRun
 			for (int n = 0; n < ((!Game.isHomeScreenVisible) ? totalCars : 4); n++)
 			{
 				float steer				= Common.rand.Next(100) / 100f * (Common.rand.Next(2) != 0 ? 0.8f : -0.8f);
-				int toBetweenIndex		= ((int)(n*7.5 * (4 - (float)n/((!Game.isHomeScreenVisible) ? totalCars : 4) + 25))) % segmentCount;
-				int partValue			= ((int)segmentCount/9);
+				int toBetweenIndex		= ((int)(n*7.5 * (4 - n/((!Game.isHomeScreenVisible) ? totalCars : 4) + 25))) % segmentCount;
+				int partValue			= (segmentCount/9);
 				
 				// Each band gets a share of cars (9%, 12%, 12%, 14%, …) spread evenly through it,
 				// ±4 segments. The first band starts 25 segments in, or 125 in the tutorial.
