@@ -647,8 +647,7 @@ namespace CarRun
             if (backgroundNO != 1)//all objects which are not hill
             {
                 rotation.eulerAngles = vectorRotate;//apply rotation on calculated angle
-                Matrix4x4 mTurNsca = Matrix4x4.TRS(vectorTranslate, rotation, vectorOne);
-                GL.MultMatrix(mTurNsca);
+                GL.MultMatrix(Matrix4x4.TRS(vectorTranslate, rotation, vectorOne));
             }
             else//hill
             {
@@ -744,7 +743,7 @@ namespace CarRun
             texCoords[0] = sourceX / textureWidth;
             texCoords[1] = (sourceY - sourceH) / textureHeight;
             // sourceW is the frame's right edge in texels, not its width; spriteCoinObjects passes
-            // its offsetRow here.
+            // its offsetColEnd here.
             texCoords[2] = sourceW / textureWidth;
             texCoords[3] = (sourceY - sourceH) / textureHeight;
             texCoords[4] = sourceX / textureWidth;
@@ -787,8 +786,7 @@ namespace CarRun
             }
             else {
                 rotation.eulerAngles = vectorRotate;//apply rotation on calculated angle
-                Matrix4x4 mTurNsca = Matrix4x4.TRS(vectorTranslate, rotation, vectorScale);
-                GL.MultMatrix(mTurNsca);
+                GL.MultMatrix(Matrix4x4.TRS(vectorTranslate, rotation, vectorScale));
             }
 
             GL.Begin(GL.TRIANGLE_STRIP);
@@ -1010,8 +1008,7 @@ namespace CarRun
             vectorScale.z = 1;
 
             rotation.eulerAngles = vectorRotate;//apply rotation on calculated angle
-            Matrix4x4 mTurNsca = Matrix4x4.TRS(vectorTranslate, rotation, vectorScale);
-            GL.MultMatrix(mTurNsca);
+            GL.MultMatrix(Matrix4x4.TRS(vectorTranslate, rotation, vectorScale));
 
             GL.Begin(GL.TRIANGLE_STRIP);
             GL.Color(Color.white);
@@ -1053,7 +1050,7 @@ namespace CarRun
             // clipH is how much of the sprite lies below it, and at clipH >= spriteH nothing is
             // drawn. Example: destY 100, spriteH 40 and clipY 120 give clipH 20, so the upper half
             // is drawn.
-            float clipH = clipY == 0 ? 0 : ((float)Math.Max(0, destY + spriteH - clipY));
+            float clipH = clipY == 0 ? 0 : Math.Max(0, destY + spriteH - clipY);
             if (clipH < spriteH)
             {
                 // With factor 1 the source height shrinks by the hidden share, so the texture is
@@ -1075,7 +1072,7 @@ namespace CarRun
 
             destX += ((spriteW * (offsetX != 0 ? offsetX : 0)));
             destY += ((spriteH * (offsetY != 0 ? offsetY : 0)));
-            float clipH = clipY == 0 ? 0 : ((float)Math.Max(0, destY + spriteH - clipY));
+            float clipH = clipY == 0 ? 0 : Math.Max(0, destY + spriteH - clipY);
             //Main banner
             if (clipH < spriteH)
             {
@@ -1138,7 +1135,7 @@ namespace CarRun
         {
             // This adds random jitter of up to 6 * 0.49 = 2.94 times resolution in either
             // direction, applied only to coins not yet collected.
-            float bounce = ((int)6 * (Common.rand.Next(50) / 100f) * resolution * GameController.UtilInst.randomChoice(arrRandom, 2));
+            float bounce = (6 * (Common.rand.Next(50) / 100f) * resolution * GameController.UtilInst.randomChoice(arrRandom, 2));
             if (consumed == 0)
             {
                 destY += bounce;
@@ -1150,12 +1147,12 @@ namespace CarRun
             destX += ((spriteW * (offsetX != 0 ? offsetX : 0)));
             destY += ((spriteH * (offsetY != 0 ? offsetY : 0)));
 
-            float clipH = clipY == 0 ? 0 : ((float)Math.Max(0, destY + spriteH - clipY));
+            float clipH = clipY == 0 ? 0 : Math.Max(0, destY + spriteH - clipY);
             if (clipH < spriteH)
             {
 
                 float offsetCol = 0;
-                float offsetRow = 0;
+                float offsetColEnd = 0;
                 bool flip = false;
                 // Collected coins stop turning and always show frame 0.
                 if (consumed > 0)
@@ -1164,75 +1161,75 @@ namespace CarRun
                 }
                 // rotation / 3 selects one of 15 frames, so each frame holds for three rotation
                 // steps. Frames 0 to 7 walk forward along the 512-texel strip, and 8 to 14 reuse
-                // frames 6 down to 0 mirrored. offsetCol is the frame's left edge and offsetRow
+                // frames 6 down to 0 mirrored. offsetCol is the frame's left edge and offsetColEnd
                 // its right edge.
                 switch (rotation / 3)
                 {
                     case 0:
                         offsetCol = 0;
-                        offsetRow = 64;
+                        offsetColEnd = 64;
                         break;
                     case 1:
                         offsetCol = 64;
-                        offsetRow = 128;
+                        offsetColEnd = 128;
                         break;
                     case 2:
                         offsetCol = 128;
-                        offsetRow = 192;
+                        offsetColEnd = 192;
                         break;
                     case 3:
                         offsetCol = 192;
-                        offsetRow = 256;
+                        offsetColEnd = 256;
                         break;
                     case 4:
                         offsetCol = 256;
-                        offsetRow = 320;
+                        offsetColEnd = 320;
                         break;
                     case 5:
                         offsetCol = 320;
-                        offsetRow = 386;
+                        offsetColEnd = 386;
                         break;
                     case 6:
                         offsetCol = 386;
-                        offsetRow = 452;
+                        offsetColEnd = 452;
                         break;
                     case 7:
                         offsetCol = 452;
-                        offsetRow = 512;
+                        offsetColEnd = 512;
                         break;
                     case 8:
                         offsetCol = 386;
-                        offsetRow = 452;
+                        offsetColEnd = 452;
                         flip = true;
                         break;
                     case 9:
                         offsetCol = 320;
-                        offsetRow = 386;
+                        offsetColEnd = 386;
                         flip = true;
                         break;
                     case 10:
                         offsetCol = 256;
-                        offsetRow = 320;
+                        offsetColEnd = 320;
                         flip = true;
                         break;
                     case 11:
                         offsetCol = 192;
-                        offsetRow = 256;
+                        offsetColEnd = 256;
                         flip = true;
                         break;
                     case 12:
                         offsetCol = 128;
-                        offsetRow = 192;
+                        offsetColEnd = 192;
                         flip = true;
                         break;
                     case 13:
                         offsetCol = 64;
-                        offsetRow = 128;
+                        offsetColEnd = 128;
                         flip = true;
                         break;
                     case 14:
                         offsetCol = 0;
-                        offsetRow = 64;
+                        offsetColEnd = 64;
                         flip = true;
                         break;
                 }
@@ -1242,7 +1239,7 @@ namespace CarRun
                 float destHorizontal = destX + spriteW / 2;
                 float destVertical = 320 - destY - spriteH + clipH;
                 drawImageCoin(6, offsetCol, 0, 
-                    offsetRow, clipYobjectHeight, destHorizontal, destVertical, spriteW * factor, 
+                    offsetColEnd, clipYobjectHeight, destHorizontal, destVertical, spriteW * factor, 
                     ((spriteH - clipH) * factor), !flip ? 0 : 180, consumed);
             }
         }
@@ -1260,7 +1257,7 @@ namespace CarRun
             destX += ((spriteW * (offsetX != 0 ? offsetX : 0)));
             destY += ((spriteH * (offsetY != 0 ? offsetY : 0))) + 0.2f * spriteH;
 
-            float clipH = clipY == 0 ? 0 : (float)(Math.Max(0, destY + spriteH - clipY));
+            float clipH = clipY == 0 ? 0 : Math.Max(0, destY + spriteH - clipY);
 
             if (clipH < spriteH)
             {
@@ -1379,30 +1376,30 @@ namespace CarRun
                 {
                     pos2 = 4;
                 }
-                // offsetRow is the frame's left texel column and destRowextent its right edge. For
+                // offsetCol is the frame's left texel column and offsetColEnd its right edge. For
                 // atlas ids 3, 4, 8 and 9, drawImage reads sourceW as an absolute right edge
                 // rather than a width. Example: pos2 = 2 samples u from 400/1024 to 600/1024.
-                float offsetRow = pos2 * 200;
-                float destRowextent = pos2 * 200 + 200;
-                float greaterDest = -steer * 50;
+                float offsetCol = pos2 * 200;
+                float offsetColEnd = pos2 * 200 + 200;
+                float tilt = -steer * 50;
                 // At game over, a car within 0.05 of the player's lateral position is drawn with
                 // no tilt.
                 if (GameController.gameOver && car.offset < GameController.gameInstance.playerX + 0.05 && car.offset > GameController.gameInstance.playerX - 0.05)
                 {
-                    greaterDest = 0;
+                    tilt = 0;
                 }
                 // The texture id is 4 for objectType 1, 9 for objectType 0, and 8 otherwise.
                 // sourceY is the row's top in texels. sourceH is the visible part of the 200-texel
                 // frame, shrunk by the share of the sprite hidden below clipY. A negative spriteXc
                 // adds a 180° turn about Y, which mirrors the frame so one set of poses serves
-                // both sides of the screen. greaterDest tilts the sprite about Z, and updown skews
+                // both sides of the screen. tilt turns the sprite about Z, and updown skews
                 // every type except objectType 0.
                 drawImage(objectType != 1 ? (objectType != 0 ? 8 : 9) : 4, 
-                    offsetRow,
-                    pos1 * 200, destRowextent,
+                    offsetCol,
+                    pos1 * 200, offsetColEnd,
                     200 - 200 * clipH / spriteH, destX + spriteW / 2, 320 - destY - spriteH + clipH,
                     spriteW * factor,
-                    ((spriteH - clipH) * factor), greaterDest, objectType != 0 ? updown * 0.1f : 0, factor, !(spriteXc < 0) ? 0 : 180);
+                    ((spriteH - clipH) * factor), tilt, objectType != 0 ? updown * 0.1f : 0, factor, !(spriteXc < 0) ? 0 : 180);
 
                 // Game.currentCar 9 swaps the roles. With any other player car, objectType 0 gets
                 // siren lights. With car 9 it gets the label on textCanvas[4] instead, and
@@ -1410,7 +1407,7 @@ namespace CarRun
                 if (objectType == 0 && Game.currentCar != 9)
                 {
                     //siren lights
-                    drawImage(11, (factor * scale * width / 2 *(GameController.SPRITES_SCALE * roadWidth)), pos1 * 200, destRowextent, (200 - 200 * clipH / spriteH), destX, 320 - destY - spriteH + clipH, spriteW * factor,
+                    drawImage(11, (factor * scale * width / 2 *(GameController.SPRITES_SCALE * roadWidth)), pos1 * 200, offsetColEnd, (200 - 200 * clipH / spriteH), destX, 320 - destY - spriteH + clipH, spriteW * factor,
                     ((spriteH - clipH) * factor), 0, updown, factor,0f);
                 }
                 else if (objectType == 0)
@@ -1458,8 +1455,7 @@ namespace CarRun
             texCoords[7] = (sourceY) / textureHeight;
 
             rotation.eulerAngles = new Vector3(0, rotatey, rotate);//apply rotation on calculated angle
-            Matrix4x4 mTurNsca = Matrix4x4.TRS(new Vector3(destX + destW / 2, destY + destH / 2, 0), rotation, new Vector3(1, 1, 1));
-            GL.MultMatrix(mTurNsca);
+            GL.MultMatrix(Matrix4x4.TRS(new Vector3(destX + destW / 2, destY + destH / 2, 0), rotation, new Vector3(1, 1, 1)));
 
             GL.Begin(GL.TRIANGLE_STRIP);
             GL.Color(Color.white);
@@ -1491,7 +1487,7 @@ namespace CarRun
             destX += ((spriteW * (offsetX != 0 ? offsetX : 0)));
             destY += ((spriteH * (offsetY != 0 ? offsetY : 0))) + 0.2f * spriteH;
 
-            float clipH = clipY == 0 ? 0 : ((float)Math.Max(0, destY + spriteH - clipY));
+            float clipH = clipY == 0 ? 0 : Math.Max(0, destY + spriteH - clipY);
             if (clipH < spriteH)
             {
                 float spriteXc = ((destX * 2) + spriteW - width) / width;
@@ -1565,8 +1561,8 @@ namespace CarRun
                 {
                     pos2 = 4;
                 }
-                float offsetRow = pos2 * 200;
-                float destRowextent = pos2 * 200 + 200;
+                float offsetCol = pos2 * 200;
+                float offsetColEnd = pos2 * 200 + 200;
                 if (spriteXDeg > 21)
                 {
                     spriteXDeg = 21;
@@ -1591,14 +1587,14 @@ namespace CarRun
                     GameController.gameInstance.hornCounter--;
                 }
                 // The body tilts -steer * 5 degrees about Z.
-                float offsetCarFrameBase = -steer*5;
+                float tilt = -steer*5;
                 // destX is the left edge here, because drawImagePlayer centres the quad at destX +
                 // destW / 2.
-                drawImagePlayer(sprites, offsetRow, pos1 * 200, destRowextent, 200 - 200 * clipH / spriteH, destX, 320 - destY - spriteH + clipH, spriteW, spriteH - clipH, updown, offsetCarFrameBase, !(spriteXc < 0) ? 0 :180);
+                drawImagePlayer(sprites, offsetCol, pos1 * 200, offsetColEnd, 200 - 200 * clipH / spriteH, destX, 320 - destY - spriteH + clipH, spriteW, spriteH - clipH, updown, tilt, !(spriteXc < 0) ? 0 :180);
                 // Car 9 carries siren lights, drawn with the same frame rows as the body.
                 if(Game.currentCar == 9)
                 {
-                    drawImage(11, (scale * width / 2 * (GameController.SPRITES_SCALE * roadWidth)), pos1 * 200, destRowextent, (200 - 200 * clipH / spriteH), destX, 320 - destY - spriteH + clipH, spriteW,
+                    drawImage(11, (scale * width / 2 * (GameController.SPRITES_SCALE * roadWidth)), pos1 * 200, offsetColEnd, (200 - 200 * clipH / spriteH), destX, 320 - destY - spriteH + clipH, spriteW,
                     ((spriteH - clipH)), 0, updown, 1, 0);
                 }
                 
@@ -1672,8 +1668,7 @@ namespace CarRun
             vectorScale.z = 1;
 
             rotation.eulerAngles = vectorRotate;//apply rotation on calculated angle
-            Matrix4x4 mTurNsca = Matrix4x4.TRS(vectorTranslate, rotation, vectorScale);
-            GL.MultMatrix(mTurNsca);
+            GL.MultMatrix(Matrix4x4.TRS(vectorTranslate, rotation, vectorScale));
 
             GL.Begin(GL.TRIANGLE_STRIP);
             GL.Color(Color.white);
@@ -1727,8 +1722,7 @@ namespace CarRun
             vectorScale.y = 1;
             vectorScale.z = 1;
 
-            Matrix4x4 mTurNsca = Matrix4x4.TRS(vectorTranslate, Quaternion.identity, vectorScale);
-            GL.MultMatrix(mTurNsca);
+            GL.MultMatrix(Matrix4x4.TRS(vectorTranslate, Quaternion.identity, vectorScale));
             // draw the vertice and set the texture coordinates
             GL.Begin(GL.TRIANGLE_STRIP);
             GL.Color(Color.white);
@@ -1867,8 +1861,7 @@ namespace CarRun
             vectorScale.z = 1;
 
             rotation.eulerAngles = vectorRotate;//apply rotation on calculated angle
-            Matrix4x4 mTurNsca = Matrix4x4.TRS(vectorTranslate, rotation, vectorScale);
-            GL.MultMatrix(mTurNsca);
+            GL.MultMatrix(Matrix4x4.TRS(vectorTranslate, rotation, vectorScale));
 
             GL.Begin(GL.TRIANGLE_STRIP);
             GL.Color(Color.white);
@@ -1934,7 +1927,7 @@ namespace CarRun
             GL.End();
 
             //CURRENT FUEL LEFT RENDER
-            float factor = (float)GameController.gameInstance.coinsLeft / Common.carProperties[Game.currentCar, 3];
+            float factor = GameController.gameInstance.coinsLeft / Common.carProperties[Game.currentCar, 3];
             float fuelLeftLeft = 0.4140625f;
             float fuelLeftRight = 0.6875f;
             texCoords[0] = fuelLeftLeft;
@@ -2080,9 +2073,8 @@ namespace CarRun
             vectorScale.y = increasedPowerAccelerator;
             vectorScale.z = 1;
 
-            Matrix4x4 mTurNAcce = Matrix4x4.TRS(vectorTranslate, Quaternion.identity, vectorScale);
 
-           GL.MultMatrix(mTurNAcce);
+           GL.MultMatrix(Matrix4x4.TRS(vectorTranslate, Quaternion.identity, vectorScale));
 
             GL.Begin(GL.TRIANGLE_STRIP);
             GL.Color(Color.white);
@@ -2129,9 +2121,8 @@ namespace CarRun
             vectorScale.y = increasedPowerHorn;
             vectorScale.z = 1;
 
-            Matrix4x4 mTurNHorn = Matrix4x4.TRS(vectorTranslate, Quaternion.identity, vectorScale);
 
-            GL.MultMatrix(mTurNHorn);
+            GL.MultMatrix(Matrix4x4.TRS(vectorTranslate, Quaternion.identity, vectorScale));
 
             GL.Begin(GL.TRIANGLE_STRIP);
             GL.Color(Color.white);
@@ -2299,8 +2290,7 @@ namespace CarRun
                         }
 
                         rotation.eulerAngles = new Vector3(0, 0, angleDeg);//apply rotation on calculated angle
-                        Matrix4x4 mTurNsca = Matrix4x4.TRS(new Vector3(240, 160, 0), rotation, new Vector3(1, 1, 1));
-                        GL.MultMatrix(mTurNsca);
+                        GL.MultMatrix(Matrix4x4.TRS(new Vector3(240, 160, 0), rotation, new Vector3(1, 1, 1)));
 
                         GL.Begin(GL.TRIANGLE_STRIP);
                         GL.Color(Color.white);
@@ -2605,76 +2595,76 @@ namespace CarRun
                     //Rotate Coin 
                     bool flip = false;
                     float offsetCol = 0;
-                    float offsetRow = 0;
+                    float offsetColEnd = 0;
                     // renderTutCounter / 2 picks one of the 15 coin frames, using the same table
                     // as spriteCoinObjects.
                     switch (renderTutCounter / 2)
                     {
                         case 0:
                             offsetCol = 0;
-                            offsetRow = 64;
+                            offsetColEnd = 64;
                             break;
                         case 1:
                             offsetCol = 64;
-                            offsetRow = 128;
+                            offsetColEnd = 128;
                             break;
                         case 2:
                             offsetCol = 128;
-                            offsetRow = 192;
+                            offsetColEnd = 192;
                             break;
                         case 3:
                             offsetCol = 192;
-                            offsetRow = 256;
+                            offsetColEnd = 256;
                             break;
                         case 4:
                             offsetCol = 256;
-                            offsetRow = 320;
+                            offsetColEnd = 320;
                             break;
                         case 5:
                             offsetCol = 320;
-                            offsetRow = 386;
+                            offsetColEnd = 386;
                             break;
                         case 6:
                             offsetCol = 386;
-                            offsetRow = 452;
+                            offsetColEnd = 452;
                             break;
                         case 7:
                             offsetCol = 452;
-                            offsetRow = 512;
+                            offsetColEnd = 512;
                             break;
                         case 8:
                             offsetCol = 386;
-                            offsetRow = 452;
+                            offsetColEnd = 452;
                             flip = true;
                             break;
                         case 9:
                             offsetCol = 320;
-                            offsetRow = 386;
+                            offsetColEnd = 386;
                             flip = true;
                             break;
                         case 10:
                             offsetCol = 256;
-                            offsetRow = 320;
+                            offsetColEnd = 320;
                             flip = true;
                             break;
                         case 11:
                             offsetCol = 192;
-                            offsetRow = 256;
+                            offsetColEnd = 256;
                             flip = true;
                             break;
                         case 12:
                             offsetCol = 128;
-                            offsetRow = 192;
+                            offsetColEnd = 192;
                             flip = true;
                             break;
                         case 13:
                             offsetCol = 64;
-                            offsetRow = 128;
+                            offsetColEnd = 128;
                             flip = true;
                             break;
                         case 14:
                             offsetCol = 0;
-                            offsetRow = 64;
+                            offsetColEnd = 64;
                             flip = true;
                             break;
                     }
@@ -2690,15 +2680,15 @@ namespace CarRun
                     vertices[3].x = 20;
                     vertices[3].y = 20;
 
-                    // offsetRow is the frame's right edge in texels within the 512 x 64 strip.
+                    // offsetColEnd is the frame's right edge in texels within the 512 x 64 strip.
                     texCoords[0] = (offsetCol) / 512f;
                     texCoords[1] = (0) / 64f;
-                    texCoords[2] = (offsetRow) / 512f;
+                    texCoords[2] = (offsetColEnd) / 512f;
                     texCoords[3] = (0) / 64f;
 
                     texCoords[4] = (offsetCol) / 512f;
                     texCoords[5] = (64f) / 64f;
-                    texCoords[6] = (offsetRow) / 512f;
+                    texCoords[6] = (offsetColEnd) / 512f;
                     texCoords[7] = (64f) / 64f;
 
                     rotation.eulerAngles = new Vector3(0, 180, 0);//apply rotation on calculated angle
@@ -2865,75 +2855,75 @@ namespace CarRun
         {
             bool flip = false;
             float offsetCol = 0;
-            float offsetRow = 0;
+            float offsetColEnd = 0;
             // coinRotatedCounter / 2 % 15 steps through the 15 coin frames, two counts per frame.
             switch (GameController.coinRotatedCounter / 2 % 15)
             {
                 case 0:
                     offsetCol = 0;
-                    offsetRow = 64;
+                    offsetColEnd = 64;
                     break;
                 case 1:
                     offsetCol = 64;
-                    offsetRow = 128;
+                    offsetColEnd = 128;
                     break;
                 case 2:
                     offsetCol = 128;
-                    offsetRow = 192;
+                    offsetColEnd = 192;
                     break;
                 case 3:
                     offsetCol = 192;
-                    offsetRow = 256;
+                    offsetColEnd = 256;
                     break;
                 case 4:
                     offsetCol = 256;
-                    offsetRow = 320;
+                    offsetColEnd = 320;
                     break;
                 case 5:
                     offsetCol = 320;
-                    offsetRow = 386;
+                    offsetColEnd = 386;
                     break;
                 case 6:
                     offsetCol = 386;
-                    offsetRow = 452;
+                    offsetColEnd = 452;
                     break;
                 case 7:
                     offsetCol = 452;
-                    offsetRow = 512;
+                    offsetColEnd = 512;
                     break;
                 case 8:
                     offsetCol = 386;
-                    offsetRow = 452;
+                    offsetColEnd = 452;
                     flip = true;
                     break;
                 case 9:
                     offsetCol = 320;
-                    offsetRow = 386;
+                    offsetColEnd = 386;
                     flip = true;
                     break;
                 case 10:
                     offsetCol = 256;
-                    offsetRow = 320;
+                    offsetColEnd = 320;
                     flip = true;
                     break;
                 case 11:
                     offsetCol = 192;
-                    offsetRow = 256;
+                    offsetColEnd = 256;
                     flip = true;
                     break;
                 case 12:
                     offsetCol = 128;
-                    offsetRow = 192;
+                    offsetColEnd = 192;
                     flip = true;
                     break;
                 case 13:
                     offsetCol = 64;
-                    offsetRow = 128;
+                    offsetColEnd = 128;
                     flip = true;
                     break;
                 case 14:
                     offsetCol = 0;
-                    offsetRow = 64;
+                    offsetColEnd = 64;
                     flip = true;
                     break;
             }
@@ -2954,17 +2944,17 @@ namespace CarRun
             if (flip)
             {
                 float tempOffsetCol = offsetCol;
-                offsetCol = 512 - offsetRow;
-                offsetRow = 512 - tempOffsetCol;
+                offsetCol = 512 - offsetColEnd;
+                offsetColEnd = 512 - tempOffsetCol;
             }
             texCoords[0] = (offsetCol) / 512f;
             texCoords[1] = (0) / 64f;
-            texCoords[2] = (offsetRow) / 512f;
+            texCoords[2] = (offsetColEnd) / 512f;
             texCoords[3] = (0) / 64f;
 
             texCoords[4] = (offsetCol) / 512f;
             texCoords[5] = (64f) / 64f;
-            texCoords[6] = (offsetRow) / 512f;
+            texCoords[6] = (offsetColEnd) / 512f;
             texCoords[7] = (64f) / 64f;
 
             vectorRotate.x = 0;
@@ -2983,8 +2973,7 @@ namespace CarRun
             vectorScale.z = 1;
 
             rotation.eulerAngles = vectorRotate;//apply rotation on calculated angle
-            Matrix4x4 mTurNsca = Matrix4x4.TRS(vectorTranslate, rotation, vectorScale);
-            GL.MultMatrix(mTurNsca);
+            GL.MultMatrix(Matrix4x4.TRS(vectorTranslate, rotation, vectorScale));
             GL.Begin(GL.TRIANGLE_STRIP);
             renderColorObject.r = 1;
             renderColorObject.g = 1;
