@@ -57,7 +57,7 @@ public static class Game {
 	}
 
 	public static int total_flag () {
-		return (int)CarRun.Common.TOTAL_STARS ();
+		return CarRun.Common.TOTAL_STARS ();
 	}
 
 	public static void setTutorialOff () {

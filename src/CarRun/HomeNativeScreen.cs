@@ -60,8 +60,7 @@ namespace CarRun
 		public static void RenderTab(){
 			RenderingEngine.rdrEngine.setMaterialPass(- 1);		
 			
-			Quaternion quaternion=Quaternion.identity;
-			Matrix4x4 mat=Matrix4x4.TRS(Vector3.zero, quaternion, Vector3.one);
+			Matrix4x4 mat=Matrix4x4.TRS(Vector3.zero, Quaternion.identity, Vector3.one);
 			GL.MultMatrix(mat);
 			
 			GL.Begin(GL.TRIANGLE_STRIP);
@@ -665,9 +664,9 @@ namespace CarRun
 			
 			// Same change cache for the star total; Common.TOTAL_STARS is called up to three times
 			// per change.
-			if(lastTotalStars!=(int)(Common.TOTAL_STARS())){
+			if(lastTotalStars!=Common.TOTAL_STARS()){
 				lastTotalStarsStr=(Common.TOTAL_STARS()).ToString("0");
-				lastTotalStars=(int)(Common.TOTAL_STARS());
+				lastTotalStars=Common.TOTAL_STARS();
 				
 				RenderingEngine.rdrEngine.textCanvas[14].text=lastTotalStarsStr;
 			}
