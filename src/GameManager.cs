@@ -220,7 +220,7 @@ public class GameManager : MonoBehaviour
 			{
 				stepCount++;
 				HudScreen.instance.resumeTimeLabel.text = (steps - stepCount).ToString();
-				if (stepCount >= 3)
+				if (stepCount >= steps)
 				{
 					// delayed state has come
 					HudScreen.instance.resumeTimeLabel.text = string.Empty;

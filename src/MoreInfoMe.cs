@@ -469,8 +469,8 @@ public class ObstacleScript : MonoBehaviour
             }
             else
             {
-                bool randomshinkase = UnityEngine.Random.Range(0, 2) == 0;
-                if (randomshinkase && sprite3 != null)
+                bool pickSprite3 = UnityEngine.Random.Range(0, 2) == 0;
+                if (pickSprite3 && sprite3 != null)
                 {
                     if (sprite1) sprite1.SetActive(false);
                     sprite3.SetActive(true);
@@ -496,16 +496,16 @@ public class ObstacleScript : MonoBehaviour
                     // chance, sprite3 1/6, and sprite1 stays 1/6.
                     if (ScoreVelrinorManager.instance.score > 80)
                     {
-                        bool randomshinkase = UnityEngine.Random.Range(0, 3) == 0;
-                        if (randomshinkase&&sprite2!=null)
+                        bool pickSprite2 = UnityEngine.Random.Range(0, 3) == 0;
+                        if (pickSprite2&&sprite2!=null)
                         {
                             if (sprite1) sprite1.SetActive(false);
                             sprite2.SetActive(true);
                         }
                         else
                         {
-                            bool lastshinkase = UnityEngine.Random.Range(0, 2) == 0;
-                            if (lastshinkase&&sprite3!=null)
+                            bool pickSprite3 = UnityEngine.Random.Range(0, 2) == 0;
+                            if (pickSprite3&&sprite3!=null)
                             {
                                 if (sprite1) sprite1.SetActive(false);
                                 sprite3.SetActive(true);
@@ -624,7 +624,7 @@ public class PathsManager: MonoBehaviour
 		// Jitter adds up, so segment i is shifted by the sum of i draws of 0 to 0.99. paths[0]
 		// keeps its position and its index is not set.
 		for(int i=1;i<paths.Length;i++){
-			xAdd+=(float)UnityEngine.Random.Range(0,100)/100f;
+			xAdd+=UnityEngine.Random.Range(0,100)/100f;
 			paths[i].index=i;
 			paths[i].transform.position=new Vector3(paths[i].transform.position.x+xAdd,paths[i].transform.position.y,paths[i].transform.position.z);
 		}
@@ -650,7 +650,7 @@ public class PathsManager: MonoBehaviour
 					// grows when speed exceeds actualSpeed, plus up to 0.99 of jitter. For
 					// example, speed 12 and actualSpeed 8 add 2.5*4/8 = 1.25. actualSpeed must not
 					// be zero.
-					paths[0].transform.position=new Vector3(paths[paths.Length - 1].transform.position.x + 10 + 2.5f*(PlayerMoveX.instance.speed-PlayerMoveX.instance.actualSpeed)/PlayerMoveX.instance.actualSpeed + (float)UnityEngine.Random.Range(0,100)/100f, paths[0].transform.position.y, paths[0].transform.position.z);
+					paths[0].transform.position=new Vector3(paths[paths.Length - 1].transform.position.x + 10 + 2.5f*(PlayerMoveX.instance.speed-PlayerMoveX.instance.actualSpeed)/PlayerMoveX.instance.actualSpeed + UnityEngine.Random.Range(0,100)/100f, paths[0].transform.position.y, paths[0].transform.position.z);
                 
 					PathsMoveX newPoint = paths[0];
                     // Rotating the array left keeps it sorted by x: [0] is always the rearmost

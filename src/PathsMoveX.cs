@@ -77,7 +77,7 @@ public class PathsMoveX : MonoBehaviour
 			if (!onlyMovingObstacle) {
 				// Countdown in physics steps; post-decrement means the spawn fires on the step
 				// that reads 0.
-				if (counterz-- == 0) {
+				if (spawnCounter-- == 0) {
 					float pathJump = Mathf.Abs (transform.position.z - lastCreatedZ);
 					// Skips spawning unless the lane has moved at least 3 units since the last
 					// spawn, so pieces do not overlap.
@@ -113,10 +113,10 @@ public class PathsMoveX : MonoBehaviour
 
 						lastCreatedZ = transform.position.z;
 					}
-					counterz = Random.Range (0, 95);
+					spawnCounter = Random.Range (0, 95);
 					// Faster lanes wait fewer steps. At speed 7 the extra wait is 30*15/7 = 64
 					// steps, and at 15 it is 30*7/7 = 30 steps.
-					counterz += (int)(30 * (maxspeed - speed + minspeed) / minspeed);
+					spawnCounter += (int)(30 * (maxspeed - speed + minspeed) / minspeed);
 
 				}
 
@@ -131,7 +131,7 @@ public class PathsMoveX : MonoBehaviour
 
 
 	}
-	private int counterz=70;
+	private int spawnCounter=70;
 
 	/// <summary>
 	/// Called when this lane is recycled ahead of the player; index grows by the pool size so it

@@ -26,11 +26,11 @@ public class PowerManager : MonoBehaviour {
 				if (PathsManager.instance != null && PathsManager.instance.paths != null) {
 					// Placed 2.5 beyond the last lane in the array, at z = -2, 0 or 2.
 					GameObject go = Resources.Load (Random.Range (0, 2)==0?"Dash":"Shield") as GameObject;
-					GameObject go2 = Instantiate (go, 
+					GameObject pickup = Instantiate (go, 
 						                new Vector3 (PathsManager.instance.paths [PathsManager.instance.paths.Length - 1].transform.position.x + 2.5f, 
 						           PathsManager.instance.paths [PathsManager.instance.paths.Length - 1].transform.position.y + 0.75f, Random.Range (0, 3) * 2 - 2),
 						                transform.rotation) as GameObject;
-					go2.transform.SetParent (transform);
+					pickup.transform.SetParent (transform);
 				}
 			}
 		}

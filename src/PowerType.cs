@@ -14,8 +14,7 @@ public class PowerType : MonoBehaviour {
 	void Update () {
 		// Pickups that were detached are destroyed once 24 units behind the camera.
 		if (transform.parent == null) {
-			Vector3 p = Camera.main.transform.position;
-			if (p.x - transform.position.x > 24) {
+			if (Camera.main.transform.position.x - transform.position.x > 24) {
 				DestroyImmediate (gameObject);
 				return;
 			}
@@ -62,8 +61,7 @@ public class PowerType : MonoBehaviour {
 							} else {
 								// Without a parent lane, x is rounded down to the 5-unit lane
 								// grid; for example 13.7 gives 10, so the dash ends at 35.
-								int tempint = ((int)PlayerMoveX.instance.transform.position.x / 5) * 5;
-								PlayerMoveX.instance.dashStopCounter = tempint + 25;
+								PlayerMoveX.instance.dashStopCounter = ((int)PlayerMoveX.instance.transform.position.x / 5) * 5 + 25;
 								PlayerMoveX.instance.transform.parent = null;
 							}
 						} else {
