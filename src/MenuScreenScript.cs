@@ -51,9 +51,8 @@ public class MenuScreenScript : MonoBehaviour {
 	{
 		// A stored 0 means the last sign-in failed; auto sign-in is skipped until a later
 		// successful sign-in stores 1 again.
-		int PlayerPref = PlayerPrefs.GetInt("GoogleSignin",1);
-		if (PlayerPref == 0) return;
-		System.Action<bool> ProcessAuthentication1 = (bool success) => {
+		if (PlayerPrefs.GetInt("GoogleSignin",1) == 0) return;
+		System.Action<bool> onAuthenticated = (bool success) => {
 			if(success)
 			{
 				synchAch();
@@ -72,7 +71,7 @@ public class MenuScreenScript : MonoBehaviour {
 		// recommended for debugging:
 		PlayGamesPlatform.DebugLogEnabled = true;
 		// Activate the Google Play Games platform
-		PlayGamesPlatform.Instance.Authenticate(ProcessAuthentication1, false);
+		PlayGamesPlatform.Instance.Authenticate(onAuthenticated, false);
 	}
 	public static float DeviceDiagonalSizeInInches()
 	{
@@ -156,7 +155,7 @@ public class MenuScreenScript : MonoBehaviour {
 		
 		// Unlike the start-up sign-in, a failure here leaves the stored GoogleSignin value
 		// unchanged.
-		System.Action<bool> ProcessAuthentication = (bool success) => {
+		System.Action<bool> onAuthenticated = (bool success) => {
 			if(success)
 			{
 				synchAch();
@@ -173,7 +172,7 @@ public class MenuScreenScript : MonoBehaviour {
 		PlayGamesPlatform.InitializeInstance(config);
 		PlayGamesPlatform.DebugLogEnabled = false;
 		// Activate the Google Play Games platform
-		PlayGamesPlatform.Instance.Authenticate(ProcessAuthentication, false);
+		PlayGamesPlatform.Instance.Authenticate(onAuthenticated, false);
 	}
 	private void ProcessAuthentication1(bool success)
 	{

@@ -24,7 +24,7 @@ public class UIPingPongEffect : MonoBehaviour
 
 	private bool isPlaying			= false;
 
-	private float ttt;
+	private float pingPongTime;
 	private float startTime;
 	private float deltaScale		= 0;
 
@@ -45,10 +45,10 @@ public class UIPingPongEffect : MonoBehaviour
 
 		if (isPlaying)
 		{
-			ttt 			+=	Time.deltaTime * speed;
+			pingPongTime 			+=	Time.deltaTime * speed;
 			// Example: minPos 2, maxPos 5 gives deltaScale 3, so the offset swings between 2 and
 			// 5.
-			float pingPongScale = minPos + Mathf.PingPong (ttt, deltaScale);
+			float pingPongScale = minPos + Mathf.PingPong (pingPongTime, deltaScale);
 
 			transform.localPosition = new Vector3(xAxis ? startPosition.x + pingPongScale : transform.localPosition.x,
 			                                      yAxis ? startPosition.y + pingPongScale : transform.localPosition.y,
@@ -59,7 +59,7 @@ public class UIPingPongEffect : MonoBehaviour
 			transform.localPosition = new Vector3(xAxis ? startPosition.x : transform.localPosition.x,
 			                                      yAxis ? startPosition.y : transform.localPosition.y,
 			                                      transform.localPosition.z);
-			ttt						= 0;
+			pingPongTime						= 0;
 		}
 	}
 
@@ -68,7 +68,7 @@ public class UIPingPongEffect : MonoBehaviour
 		deltaScale = Mathf.Abs (maxPos - minPos);
 
 		// Continous
-		if ((int)effectType == 0)
+		if (effectType == EffectType.Continous)
 			isPlaying		= true;
 
 		// Delayed Start

@@ -21,7 +21,7 @@ public class UIScaleEffect : MonoBehaviour
 
 	private bool isPlaying		= false;
 
-	private float ttt;
+	private float pingPongTime;
 	private float startTime;
 	private float deltaScale	= 0;
 
@@ -37,17 +37,17 @@ public class UIScaleEffect : MonoBehaviour
 
 		if (isPlaying)
 		{
-			ttt 			+=	Time.deltaTime * speed;
+			pingPongTime 			+=	Time.deltaTime * speed;
 			// Example: min 0.9, max 1.2 gives range 0.3, so scale oscillates 0.9 to 1.2 at speed
 			// units per second.
-			pingPongScale	=	minScale + Mathf.PingPong (ttt, deltaScale);
+			pingPongScale	=	minScale + Mathf.PingPong (pingPongTime, deltaScale);
 
 			transform.localScale = Vector3.one * pingPongScale;
 		}
 		else
 		{
 			transform.localScale	= Vector3.one;
-			ttt						= 0;
+			pingPongTime						= 0;
 		}
 	}
 
@@ -56,7 +56,7 @@ public class UIScaleEffect : MonoBehaviour
 		deltaScale = Mathf.Abs (maxScale - minScale);
 
 		// Continous
-		if ((int)effectType == 0)
+		if (effectType == EffectType.Continous)
 			isPlaying		= true;
 
 		// Delayed Start

@@ -19,7 +19,7 @@ public class UITweenRotation : MonoBehaviour
 
 	private bool	isPlaying		= false;
 
-	private float 	ttt;
+	private float 	pingPongTime;
 	private float 	startTime;
 	private float originalLocalEulerAngle;
 	private float 	deltaScale;
@@ -40,9 +40,8 @@ public class UITweenRotation : MonoBehaviour
 		if (isPlaying)
 		{
 			deltaScale = Mathf.Abs (maxPos - minPos);
-			ttt 				+= Time.deltaTime * speed;
-			float pingPong		= Mathf.PingPong (ttt, deltaScale);
-			float pingPongScale = minPos + pingPong;
+			pingPongTime 				+= Time.deltaTime * speed;
+			float pingPongScale = minPos + Mathf.PingPong (pingPongTime, deltaScale);
 
 			transform.localEulerAngles  = new Vector3(transform.localEulerAngles.x,
 			                                          originalLocalEulerAngle + pingPongScale,
@@ -53,7 +52,7 @@ public class UITweenRotation : MonoBehaviour
 			transform.localEulerAngles  = new Vector3(transform.localEulerAngles.x,
 			                                          originalLocalEulerAngle,
 			                                          transform.localEulerAngles.z);
-			ttt						= 0;
+			pingPongTime						= 0;
 		}
 	}
 
@@ -63,7 +62,7 @@ public class UITweenRotation : MonoBehaviour
 		deltaScale 				= Mathf.Abs (maxPos - minPos);
 
 		// Continous
-		if ((int)effectType == 0)
+		if (effectType == EffectType.Continous)
 			isPlaying		= true;
 
 		// Delayed Start
