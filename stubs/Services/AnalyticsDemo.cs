@@ -15,8 +15,7 @@ public class AnalyticsDemo : MonoBehaviour
 	{
 		if (instance == null)
 		{
-			var item = new GameObject();
-			instance = item.AddComponent<AnalyticsDemo>();
+			instance = new GameObject().AddComponent<AnalyticsDemo>();
 			instance.name = "AnalyticsDemo";
 			DontDestroyOnLoad(instance);
 		}

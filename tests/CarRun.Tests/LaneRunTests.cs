@@ -46,7 +46,7 @@ public class LaneRunTests {
 		return EngineLoop.FindAny (name).GetComponent<Text> ().text;
 	}
 
-	// ---------- one test a job ----------
+	// ---------- the features, one test each ----------
 
 	[Fact]
 	public void PlayStartsTheRunWithTheHudUp () {
@@ -393,7 +393,7 @@ public class LaneRunTests {
 		}
 	}
 
-	// ---------- the rules the jobs rest on ----------
+	// ---------- the rules the features rest on ----------
 
 	[Fact]
 	public void AShieldTakesOneHitThenTheNextHitEndsTheRun () {

@@ -47,7 +47,7 @@ public class LeaderboardTests {
 		return Reply (server.Handle ("/api/parse", "{\"data\":{\"request_id\":\"x\",\"device_info\":{\"deviceId\":\"" + device + "\"}}}")).GetProperty ("userprofile");
 	}
 
-	// ---------- one test a job ----------
+	// ---------- the features, one test each ----------
 
 	[Fact]
 	public void TheDeviceCheckAtStartKeepsTheServersName () {
@@ -251,7 +251,7 @@ public class LeaderboardTests {
 		}
 	}
 
-	// ---------- the rules the jobs rest on ----------
+	// ---------- the rules the features rest on ----------
 
 	[Theory]
 	[InlineData ("1/4", "", 0, "75")]

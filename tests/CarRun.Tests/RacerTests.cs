@@ -4,7 +4,7 @@ using UnityEngine.Purchasing;
 using Xunit;
 
 /// <summary>
-/// The racer (issue 4): the home screen's tabs, choosing a car and a map, the settings tab, the
+/// The racer: the home screen's tabs, choosing a car and a map, the settings tab, the
 /// race and its end, head start, tutorial and pause; then the rules they rest on.
 /// </summary>
 public class RacerTests {
@@ -23,7 +23,6 @@ public class RacerTests {
 		Assert.False (Game.isHomeScreenVisible);
 	}
 
-	// Job 1
 	[Fact]
 	public void HomeScreenShowsStatsAndSwitchesTabs () {
 		using (TestGame game = new TestGame ()) {
@@ -61,7 +60,6 @@ public class RacerTests {
 		}
 	}
 
-	// Job 2
 	[Fact]
 	public void ArrowsChooseCarAndMapAndLockedOnesCannotStart () {
 		using (TestGame game = new TestGame ()) {
@@ -104,7 +102,6 @@ public class RacerTests {
 		}
 	}
 
-	// Job 3
 	[Fact]
 	public void SettingsTabSavesSoundAndTutorial () {
 		using (TestGame game = new TestGame ()) {
@@ -135,7 +132,6 @@ public class RacerTests {
 		}
 	}
 
-	// Job 4
 	[Fact]
 	public void RaceAcceleratesSteersHonksAndTheCopChasesPastTheRoadblock () {
 		using (TestGame game = new TestGame ()) {
@@ -168,7 +164,6 @@ public class RacerTests {
 		}
 	}
 
-	// Job 5
 	[Fact]
 	public void RaceEndRecordsBestAndStarsAcrossRestart () {
 		using (TestGame game = new TestGame ()) {
@@ -204,7 +199,6 @@ public class RacerTests {
 		}
 	}
 
-	// Job 6
 	[Fact]
 	public void HeadStartCarBeginsAhead () {
 		using (TestGame game = new TestGame ()) {
@@ -221,7 +215,6 @@ public class RacerTests {
 		}
 	}
 
-	// Job 7
 	[Fact]
 	public void TutorialStopsAtPromptsAndSwitchesItselfOff () {
 		using (TestGame game = new TestGame ()) {
@@ -253,7 +246,6 @@ public class RacerTests {
 		}
 	}
 
-	// Job 8
 	[Fact]
 	public void EscapePausesAndResumesTheRace () {
 		using (TestGame game = new TestGame ()) {
